@@ -1,9 +1,5 @@
-// MapCtrl.cs imports CLI, and SearchChibanForm.cs (002) imports CF2KMapView: the map view control
-// declares both namespaces. Its classes stay in FormatChecker.
+// MapCtrl.cs imports CLI, a namespace that nothing else declares; the control's classes stay in
+// FormatChecker.
 namespace CLI
-{
-}
-
-namespace CF2KMapView
 {
 }

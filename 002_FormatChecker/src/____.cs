@@ -3,7 +3,7 @@ namespace FormatChecker
     /// <summary>
     /// 処理状態のコード表
     /// </summary>
-    enum 処理状態
+    enum CheckStatus
     {
         /// <summary>
         /// The members carry implicit values 0 to 4 in declaration order, so reordering changes

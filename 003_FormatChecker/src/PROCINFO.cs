@@ -110,8 +110,3 @@ namespace FormatChecker
         }
     }
 }
-
-namespace FormatCheckLibrary
-{
-    // Program.cs imports this namespace; the check-log library declares it.
-}

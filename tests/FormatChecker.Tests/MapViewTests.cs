@@ -42,6 +42,7 @@ namespace FormatChecker.Tests
 
         public void Dispose()
         {
+            TestDataSet.FinishDrawPass();
             form.Dispose();
         }
 
@@ -101,9 +102,7 @@ namespace FormatChecker.Tests
 
             view.Zoom(ZOOMMODE.All);
             Assert.Equal(0, DrawDataset.AlreadyDrawItemCount);
-            var until = DateTime.Now.AddSeconds(10);
-            while (DrawDataset.AlreadyDrawItemCount != -1 && DateTime.Now < until)
-                Application.DoEvents();
+            TestDataSet.FinishDrawPass();
             Assert.Equal(-1, DrawDataset.AlreadyDrawItemCount);
 
             view.ClearHighlightItems();

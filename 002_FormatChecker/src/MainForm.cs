@@ -1,0 +1,210 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace FormatChecker
+{
+  /// <summary>
+  /// メイン画面：地図ビューとコマンド（開く・チェック・地番検索・表示）
+  /// </summary>
+  internal partial class MainForm : Form
+  {
+    /// <summary>
+    /// 地図表示のスタイルファイル（プログラムと同じフォルダ）
+    /// </summary>
+    private const string StyleFileName = "FormatChecker.style";
+
+    /// <summary>
+    /// 筆属性情報（.atr）の筆レコードの項目名（ItemProperty の名前）
+    /// </summary>
+    internal static readonly string[] AtrFieldNames =
+    {
+      "大字コード", "小字コード", "大字名称", "小字名称", "地番", "筆状態", "一筆地調査年月", "地目",
+      "地積", "所有者コード", "所有者名カナ", "所有者氏名", "郵便番号", "住所", "共有者情報の有無",
+    };
+
+    /// <summary>
+    /// 筆界点情報（.pnt）の項目名（ItemProperty の名前）
+    /// </summary>
+    internal static readonly string[] PntFieldNames =
+    {
+      "筆界点名称", "X座標", "Y座標", "標高", "筆界点の区分", "標識区分", "材質区分", "測量年月",
+      "測定方式", "数値取得方法", "図根点等の兼用", "筆界点の状態",
+    };
+
+    public MainForm()
+    {
+      InitializeComponent();
+      Text = SystemSettings.AssemblyTitle;
+    }
+
+    /// <summary>
+    /// フォームロード時：前回の位置・大きさ・状態で開く（保存値が空なら既定のまま）
+    /// </summary>
+    private void MainForm_Load(object sender, EventArgs e)
+    {
+      var size = SystemSettings.MainWindowSize;
+      if (!size.IsEmpty)
+      {
+        Size = size;
+      }
+      var location = SystemSettings.MainWindowLocation;
+      if (!location.IsEmpty)
+      {
+        StartPosition = FormStartPosition.Manual;
+        Location = location;
+      }
+      WindowState = SystemSettings.MainWindowState;
+    }
+
+    /// <summary>
+    /// フォームクローズ後：位置・大きさ・状態を保存（最大化・最小化中は元の位置と大きさ）
+    /// </summary>
+    private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
+    {
+      var bounds = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
+      SystemSettings.MainWindowLocation = bounds.Location;
+      SystemSettings.MainWindowSize = bounds.Size;
+      SystemSettings.MainWindowState = WindowState;
+    }
+
+    /// <summary>
+    /// ショートカットキーのコマンドで起きた例外も Application_ThreadException へ渡す
+    /// （Mono はショートカットキーをメッセージの配信の外で処理し、その例外は ThreadException に届かない）
+    /// </summary>
+    protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+    {
+      try
+      {
+        return base.ProcessCmdKey(ref msg, keyData);
+      }
+      catch (Exception ex)
+      {
+        Program.Application_ThreadException(this, new ThreadExceptionEventArgs(ex));
+        return true;
+      }
+    }
+
+    private void ExitMenuItem_Click(object sender, EventArgs e)
+    {
+      Close();
+    }
+
+    #region ----開く----
+
+    private void OpenMenuItem_Click(object sender, EventArgs e)
+    {
+      using (var dialog = new OpenFileDialog())
+      {
+        dialog.Filter = "ヘッダーファイル (*.hed)|*.hed";
+        dialog.InitialDirectory = SystemSettings.HedFileFolder;
+        if (dialog.ShowDialog(this) == DialogResult.OK)
+        {
+          OpenDataSet(dialog.FileName);
+        }
+      }
+    }
+
+    /// <summary>
+    /// データセットを読み込み、設定に保存して地図に表示する。ヘッダーファイルが読めなければ何も読み込まない。
+    /// </summary>
+    internal void OpenDataSet(string headerFilePath)
+    {
+      try
+      {
+        CF2KFile.Load(headerFilePath);
+      }
+      catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException || ex is DecoderFallbackException)
+      {
+        MessageBox.Show(this, "ヘッダーファイルを読み込めません。" + Environment.NewLine + ex.Message,
+          SystemSettings.AssemblyTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        return;
+      }
+      SystemSettings.HeaderFilePath = headerFilePath;
+      SystemSettings.HedFileFolder = Path.GetDirectoryName(headerFilePath);
+      SystemSettings.FormatType = CF2KFile.FormatType;
+      SystemSettings.CheckStatus = CheckStatus.Loaded;
+
+      ShowDataSet();
+    }
+
+    /// <summary>
+    /// 読み込んだデータセットを地図に表示する：筆（面）、筆界点（点）、地番（文字）
+    /// 地図の x は Y座標（東）、y は X座標（北）。
+    /// </summary>
+    private void ShowDataSet()
+    {
+      var style = new CF2KStyle();
+      style.Load(Path.Combine(SystemSettings.SystemPath, StyleFileName));
+      var dataset = new CF2KDataset(CF2KFile.FileNames["hed"]);
+      var atr = CF2KFile.RecordsOf("atr").ToDictionary(record => record.RowIndex, record => record.Fields);
+
+      foreach (var polygon in CF2KFile.Polygons)
+      {
+        var points = new CF2KPoints();
+        foreach (var point in polygon.Points)
+        {
+          double x, y;
+          if (double.TryParse(point.Y座標, out x) && double.TryParse(point.X座標, out y))
+          {
+            points.Add(x, y);
+          }
+        }
+        if (points.Count < 3)
+        {
+          continue;
+        }
+        var area = new ItemArea(dataset.NewItemID(), "筆", null, null, points);
+        var chiban = CF2KFile.Chibans.FirstOrDefault(c => c == polygon.Chiban);
+        if (chiban != null)
+        {
+          var fields = atr[chiban.RowIndex];
+          for (int i = 0; i < AtrFieldNames.Length; i++)
+          {
+            area.Property[AtrFieldNames[i]] = fields[i];
+          }
+        }
+        else
+        {
+          area.Property["大字コード"] = polygon.Chiban.大字コード;
+          area.Property["小字コード"] = polygon.Chiban.小字コード;
+          area.Property["地番"] = polygon.Chiban.地番;
+        }
+        dataset.CreateItem(area);
+        dataset.CreateItem(new ItemText(dataset.NewItemID(), "地番", null, null, null, null, TEXTBASE.中央,
+          null, null, polygon.Chiban.地番, points.GetCenter()));
+      }
+
+      foreach (var point in CF2KFile.Points)
+      {
+        double x, y;
+        if (!double.TryParse(point.Y座標, out x) || !double.TryParse(point.X座標, out y))
+        {
+          continue;
+        }
+        var item = new ItemPoint(dataset.NewItemID(), "筆界点", null, null, null, null, null, x, y);
+        var values = new[] { point.筆界点名称, point.X座標, point.Y座標, point.標高, point.筆界点の区分, point.標識区分,
+          point.材質区分, point.測量年月, point.測定方式, point.数値取得方法, point.図根点等の兼用, point.筆界点の状態 };
+        for (int i = 0; i < PntFieldNames.Length; i++)
+        {
+          item.Property[PntFieldNames[i]] = values[i];
+        }
+        dataset.CreateItem(item);
+      }
+
+      var overlay = new Overlay { Name = dataset.Name, DrawStyle = style };
+      overlay.MapDocument.Add(dataset);
+      MapView.ClearHighlightItems();
+      MapView.Documents.Clear();
+      MapView.Documents.Add(overlay);
+      MapView.Zoom(ZOOMMODE.All);
+      StatusLabel.Text = string.Format("{0}：筆 {1} 件、筆界点 {2} 件を表示", dataset.Name,
+        dataset.SelectItems("筆").Length, dataset.SelectItems("筆界点").Length);
+    }
+
+    #endregion
+  }
+}
