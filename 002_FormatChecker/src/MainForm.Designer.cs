@@ -97,6 +97,7 @@ namespace FormatChecker
       this.CheckMenuItem.Name = "CheckMenuItem";
       this.CheckMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F5;
       this.CheckMenuItem.Text = "チェック(&C)";
+      this.CheckMenuItem.Enabled = false;
       // 
       // ExitMenuItem
       // 
@@ -116,6 +117,8 @@ namespace FormatChecker
       this.SearchChibanMenuItem.Name = "SearchChibanMenuItem";
       this.SearchChibanMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F)));
       this.SearchChibanMenuItem.Text = "地番検索(&C)...";
+      this.SearchChibanMenuItem.Enabled = false;
+      this.SearchChibanMenuItem.Click += new System.EventHandler(this.SearchChibanMenuItem_Click);
       // 
       // ViewMenu
       // 

@@ -129,6 +129,8 @@ namespace FormatChecker
       SystemSettings.CheckStatus = CheckStatus.Loaded;
 
       ShowDataSet();
+      CheckMenuItem.Enabled = true;
+      SearchChibanMenuItem.Enabled = true;
     }
 
     /// <summary>
@@ -203,6 +205,41 @@ namespace FormatChecker
       MapView.Zoom(ZOOMMODE.All);
       StatusLabel.Text = string.Format("{0}：筆 {1} 件、筆界点 {2} 件を表示", dataset.Name,
         dataset.SelectItems("筆").Length, dataset.SelectItems("筆界点").Length);
+    }
+
+    #endregion
+
+    #region ----地番検索----
+
+    private void SearchChibanMenuItem_Click(object sender, EventArgs e)
+    {
+      using (var form = new SearchChibanForm(CF2KFile.Lvils, CF2KFile.Svils))
+      {
+        form.Owner = this;
+        if (form.ShowDialog(this) == DialogResult.OK)
+        {
+          ShowChiban(form.SelectedChiban);
+        }
+      }
+    }
+
+    /// <summary>
+    /// 筆の図形を強調表示し、その範囲を表示する（図形の無い筆では何もしない）
+    /// </summary>
+    internal void ShowChiban(CF2KChibanBase chiban)
+    {
+      var areas = MapView.GetDatasetAll().SelectMany(dataset => dataset.SelectItems("筆")).Where(item =>
+        item.Property["大字コード"] == chiban.大字コード &&
+        item.Property["小字コード"] == chiban.小字コード &&
+        item.Property["地番"] == chiban.地番).ToArray();
+      if (areas.Length == 0)
+      {
+        return;
+      }
+      MapView.ClearHighlightItems();
+      MapView.SetHighlightItems(areas);
+      MapView.SetScope(areas.GetExtent());
+      MapView.Redraw();
     }
 
     #endregion
