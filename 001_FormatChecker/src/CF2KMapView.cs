@@ -572,11 +572,13 @@ namespace FormatChecker
                 // 左ボタンの場合
                 if ((e.Button & MouseButtons.Left) == MouseButtons.Left)
                 {
-                    // A Pick rubber takes no point. It completes on the first left click and
-                    // remains on the stack.
+                    // A Pick rubber holds only the click point, which the ViewRubberComplate
+                    // handler reads through GetInputPoint. It completes on the first left click
+                    // and remains on the stack.
                     if (viewRubberFocus.RubberType == RUBBERTYPE.Pick)
                     {
                         inputPoints.Clear();
+                        inputPoints.Add(worldX, worldY);
 
                         this.m_ViewRubberComplate?.Invoke(this, viewRubberFocus.RubberType);
                         ViewCursor.ClearRubberCursor(this, this.DefaultCursor);
@@ -606,8 +608,7 @@ namespace FormatChecker
                     }
 
                     // InputPoints is emptied before ViewRubberComplate fires, so on this path a
-                    // handler calling GetInputPoint gets an empty copy. The same holds for Pick
-                    // above.
+                    // handler calling GetInputPoint gets an empty copy.
                     if (eventResult == EVENTRESULT.RUBBERCOMPLATE)
                     {
                         inputPoints.Clear();

@@ -133,16 +133,19 @@ namespace FormatChecker
       // 
       this.ZoomUpMenuItem.Name = "ZoomUpMenuItem";
       this.ZoomUpMenuItem.Text = "拡大(&I)";
+      this.ZoomUpMenuItem.Click += new System.EventHandler(this.ZoomUpMenuItem_Click);
       // 
       // ZoomDownMenuItem
       // 
       this.ZoomDownMenuItem.Name = "ZoomDownMenuItem";
       this.ZoomDownMenuItem.Text = "縮小(&O)";
+      this.ZoomDownMenuItem.Click += new System.EventHandler(this.ZoomDownMenuItem_Click);
       // 
       // ZoomAllMenuItem
       // 
       this.ZoomAllMenuItem.Name = "ZoomAllMenuItem";
       this.ZoomAllMenuItem.Text = "全体表示(&A)";
+      this.ZoomAllMenuItem.Click += new System.EventHandler(this.ZoomAllMenuItem_Click);
       // 
       // MainSplit
       // 
@@ -161,6 +164,9 @@ namespace FormatChecker
       this.MapView.Dock = System.Windows.Forms.DockStyle.Fill;
       this.MapView.Name = "MapView";
       this.MapView.TabIndex = 0;
+      this.MapView.ViewChangeArea += new FormatChecker.CF2KMapView.EventViewChangeArea(this.MapView_ViewChangeArea);
+      this.MapView.ViewRubberMouseDown += new FormatChecker.CF2KMapView.EventViewRubberMouseDown(this.MapView_ViewRubberMouseDown);
+      this.MapView.ViewRubberComplate += new FormatChecker.CF2KMapView.EventViewRubberComplate(this.MapView_ViewRubberComplate);
       // 
       // InfoTabs
       // 

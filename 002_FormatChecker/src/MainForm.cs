@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -35,6 +36,24 @@ namespace FormatChecker
       "測定方式", "数値取得方法", "図根点等の兼用", "筆界点の状態",
     };
 
+    /// <summary>
+    /// 属性値の表示：コード値は名称、座標は桁区切り（変換できない値はそのまま）
+    /// </summary>
+    private static readonly Dictionary<string, Func<string, string>> DisplayValues = new Dictionary<string, Func<string, string>>
+    {
+      { "筆状態", EnumEx.ToDisplayString<筆状態> },
+      { "地目", EnumEx.ToDisplayString<地目> },
+      { "共有者情報の有無", EnumEx.ToDisplayString<共有者情報の有無> },
+      { "筆界点の区分", EnumEx.ToDisplayString<筆界点の区分> },
+      { "標識区分", EnumEx.ToDisplayString<筆界点標識区分> },
+      { "材質区分", EnumEx.ToDisplayString<筆界点材質区分> },
+      { "測定方式", EnumEx.ToDisplayString<筆界点測定方式> },
+      { "数値取得方法", EnumEx.ToDisplayString<数値取得方法> },
+      { "筆界点の状態", EnumEx.ToDisplayString<筆界点の状態> },
+      { "X座標", CF2KFileExtensions.ToDisplayString },
+      { "Y座標", CF2KFileExtensions.ToDisplayString },
+    };
+
     public MainForm()
     {
       InitializeComponent();
@@ -58,6 +77,7 @@ namespace FormatChecker
         Location = location;
       }
       WindowState = SystemSettings.MainWindowState;
+      MapView.StartInputRubber(new PickRubber());
     }
 
     /// <summary>
@@ -239,6 +259,73 @@ namespace FormatChecker
       MapView.ClearHighlightItems();
       MapView.SetHighlightItems(areas);
       MapView.SetScope(areas.GetExtent());
+      MapView.Redraw();
+    }
+
+    #endregion
+
+    #region ----表示----
+
+    private void ZoomUpMenuItem_Click(object sender, EventArgs e)
+    {
+      MapView.Zoom(ZOOMMODE.Up);
+    }
+
+    private void ZoomDownMenuItem_Click(object sender, EventArgs e)
+    {
+      MapView.Zoom(ZOOMMODE.Down);
+    }
+
+    private void ZoomAllMenuItem_Click(object sender, EventArgs e)
+    {
+      MapView.Zoom(ZOOMMODE.All);
+    }
+
+    private void MapView_ViewChangeArea(object sender, ChangeAreaEventArgs e)
+    {
+      ScaleLabel.Text = "縮尺 1/" + e.ViewScale.ToString("N0");
+    }
+
+    /// <summary>
+    /// ピック中の左クリックを受け付ける
+    /// </summary>
+    private EVENTRESULT MapView_ViewRubberMouseDown(object sender, RUBBERTYPE eRubberType, ViewMouseEventArgs e)
+    {
+      return EVENTRESULT.ACCEPT;
+    }
+
+    /// <summary>
+    /// クリックした位置の最初の図形を強調表示して属性を一覧にする（何もなければ一覧と強調表示を消す）。
+    /// 次のクリックのためにピックを始め直す。
+    /// </summary>
+    private void MapView_ViewRubberComplate(object sender, RUBBERTYPE eRubberType)
+    {
+      var points = MapView.GetInputPoint();
+      if (points.Count > 0)
+      {
+        POINT point = ViewMath.WorldXYToWindow(MapView.ClientRectangle, MapView.Scope, points[0]);
+        ShowAttributes(MapView.PickItems(point.X, point.Y).FirstOrDefault());
+      }
+      MapView.StartInputRubber(new PickRubber());
+    }
+
+    private void ShowAttributes(CF2KItem item)
+    {
+      MapView.ClearHighlightItems();
+      AttributeList.Items.Clear();
+      if (item != null)
+      {
+        MapView.SetHighlightItem(item);
+        var names = item.Property.GetPropertyNames();
+        var values = item.Property.GetValues().ToArray();
+        for (int i = 0; i < names.Length; i++)
+        {
+          Func<string, string> display;
+          string value = DisplayValues.TryGetValue(names[i], out display) ? display(values[i]) : values[i];
+          AttributeList.Items.Add(new ListViewItem(new[] { names[i], value.Length > 0 ? value : values[i] }));
+        }
+        InfoTabs.SelectedTab = AttributeTab;
+      }
       MapView.Redraw();
     }
 

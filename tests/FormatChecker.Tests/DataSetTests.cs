@@ -19,7 +19,7 @@ namespace FormatChecker.Tests
                     CF2KFile.Chibans.Select(c => c.地番 + ":" + c.筆状態 + ":" + c.RowIndex + ":" + c.SubRecordCount));
                 Assert.Equal(new[] { new CF2KLvil("01", "本町") }, CF2KFile.Lvils);
                 Assert.Equal(new[] { new CF2KSvil("01", "001", "一丁目"), new CF2KSvil("01", "002", "二丁目") }, CF2KFile.Svils);
-                Assert.Equal(new[] { "P1", "P2", "P3", "P4", "P5", "P6" }, CF2KFile.Points.Select(p => p.筆界点名称));
+                Assert.Equal(new[] { "P1", "P2", "P3", "P4", "P5", "P6", "P7", "P8" }, CF2KFile.Points.Select(p => p.筆界点名称));
                 Assert.Equal("", CF2KFile.Points[0].筆界点の状態);
                 Assert.Equal(new[] { "3-1", "3-2" }, CF2KFile.UndecidedParts.Select(u => u.地番));
 
@@ -32,7 +32,7 @@ namespace FormatChecker.Tests
                 Assert.Equal(4, first.Lines.Count);
                 Assert.Equal("0", first.Points.Last().線分種別);
 
-                Assert.Equal(new[] { "hed:1", "atr:6", "pol:18", "pnt:6", "und:2" },
+                Assert.Equal(new[] { "hed:1", "atr:6", "pol:18", "pnt:8", "und:2" },
                     CF2KFile.Records.Select(kv => kv.Key + ":" + kv.Value.Count));
                 Assert.Equal(new[] { "1234.hed", "1234.atr", "1234.pol", "1234.pnt", "1234.und" }, CF2KFile.FileNames.Values);
             }
@@ -91,24 +91,20 @@ namespace FormatChecker.Tests
         public void OpeningASetShowsItOnTheMapAndSavesIt()
         {
             using (var set = TestDataSet.Sample())
-            using (var form = new MainForm())
             {
-                form.Show();
-                form.OpenDataSet(set.HeaderPath);
-
+                var form = set.Open();
                 var mapView = (CF2KMapView)form.Controls.Find("MapView", true).Single();
                 var items = mapView.GetDatasetAll().Single().SelectItems();
                 Assert.Equal(new[] { "1", "2", "3" }, items.OfType<ItemArea>().Select(a => a.Property["地番"]));
                 Assert.Equal("鈴木花子", items.OfType<ItemArea>().ElementAt(1).Property["所有者氏名"]);
                 Assert.Equal(new[] { "1", "2", "3" }, items.OfType<ItemText>().Select(t => t.Text));
-                Assert.Equal(6, items.OfType<ItemPoint>().Count());
+                Assert.Equal(8, items.OfType<ItemPoint>().Count());
                 Assert.Equal(new XY(2010, 1010), items.OfType<ItemText>().First().Point);
 
                 Assert.Equal(set.HeaderPath, SystemSettings.HeaderFilePath);
                 Assert.Equal(set.Folder, SystemSettings.HedFileFolder);
                 Assert.Equal(ファイル種類.一般地籍調査データ, SystemSettings.FormatType);
                 Assert.Equal(CheckStatus.Loaded, SystemSettings.CheckStatus);
-                TestDataSet.FinishDrawPass();
             }
         }
     }

@@ -71,10 +71,8 @@ namespace FormatChecker.Tests
         public void ChosenParcelIsHighlightedAndZoomedTo()
         {
             using (var set = TestDataSet.Sample())
-            using (var form = new MainForm())
             {
-                form.Show();
-                form.OpenDataSet(set.HeaderPath);
+                var form = set.Open();
                 var mapView = (CF2KMapView)form.Controls.Find("MapView", true).Single();
 
                 form.ShowChiban(CF2KFile.SearchChiban("01", "001", "2", false).Single());
@@ -85,7 +83,6 @@ namespace FormatChecker.Tests
                 Assert.Equal("2", ((ItemArea)highlights.Single()).Property["地番"]);
                 Assert.True(mapView.Scope.Contains(new XY(2015, 1005)));
                 Assert.False(mapView.Scope.Contains(new XY(2005, 1005)));
-                TestDataSet.FinishDrawPass();
             }
         }
     }

@@ -11,6 +11,7 @@ namespace FormatChecker.Tests
     class TestDataSet : IDisposable
     {
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "cf2k_" + Guid.NewGuid().ToString("N"));
+        MainForm form;
 
         static TestDataSet()
         {
@@ -35,7 +36,8 @@ namespace FormatChecker.Tests
 
         /// <summary>
         /// Two parcels (1 and 2, 01-001 本町一丁目) and one 筆界未定 parcel (3, 01-002 本町二丁目) with two
-        /// constituents; six boundary points; parcel 1 has one 地図番号 sub-record and parcel 2 two.
+        /// constituents, three 10 m squares side by side; eight boundary points; parcel 1 has one
+        /// 地図番号 sub-record and parcel 2 two.
         /// </summary>
         public static TestDataSet Sample(string 実施区分 = "1")
         {
@@ -54,14 +56,27 @@ namespace FormatChecker.Tests
                     "P3,1010.0,2010.0,10.5,1,1,1,202004,2,2,0",
                     "P4,1010.0,2000.0,10.5,1,1,1,202004,2,2,0",
                     "P5,1000.0,2020.0,10.5,1,1,1,202004,2,2,0",
-                    "P6,1010.0,2020.0,10.5,1,1,1,202004,2,2,0")
+                    "P6,1010.0,2020.0,10.5,1,1,1,202004,2,2,0",
+                    "P7,1020.0,2000.0,10.5,1,1,1,202004,2,2,0",
+                    "P8,1020.0,2010.0,10.5,1,1,1,202004,2,2,0")
                 .Write("pol",
                     "01,001,1,5", "P1,1", "P4,1", "P3,1", "P2,1", "P1,0",
                     "01,001,2,5", "P2,1", "P3,1", "P6,1", "P5,1", "P2,0",
-                    "01,002,3,5", "P3,1", "P4,1", "P1,1", "P2,1", "P3,0")
+                    "01,002,3,5", "P4,1", "P7,1", "P8,1", "P3,1", "P4,0")
                 .Write("und",
                     "01,002,本町,二丁目,3-1,1,20200401,1,25,A003,ﾀﾅｶ,田中一郎,1000003,東京都,0",
                     "01,002,本町,二丁目,3-2,1,20200401,1,25,A004,ｻﾄｳ,佐藤次郎,1000004,東京都,0");
+        }
+
+        /// <summary>
+        /// A shown main window with this set opened in it; closed when the set is disposed.
+        /// </summary>
+        public MainForm Open()
+        {
+            form = new MainForm();
+            form.Show();
+            form.OpenDataSet(HeaderPath);
+            return form;
         }
 
         /// <summary>
@@ -77,6 +92,11 @@ namespace FormatChecker.Tests
 
         public void Dispose()
         {
+            if (form != null)
+            {
+                FinishDrawPass();
+                form.Dispose();
+            }
             Directory.Delete(Folder, true);
             File.Delete(SystemSettings.IniFilePath);
         }
