@@ -98,6 +98,7 @@ namespace FormatChecker
       this.CheckMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F5;
       this.CheckMenuItem.Text = "チェック(&C)";
       this.CheckMenuItem.Enabled = false;
+      this.CheckMenuItem.Click += new System.EventHandler(this.CheckMenuItem_Click);
       // 
       // ExitMenuItem
       // 

@@ -330,5 +330,60 @@ namespace FormatChecker
     }
 
     #endregion
+
+    #region ----チェック----
+
+    private void CheckMenuItem_Click(object sender, EventArgs e)
+    {
+      RunCheck();
+    }
+
+    /// <summary>
+    /// 開いているデータセットをチェックし、ヘッダーファイルの横にログ（.log）を書き、結果を一覧にする。
+    /// エラーがなければ処理状態は Checked、あれば ErrorOccurred。
+    /// </summary>
+    internal void RunCheck()
+    {
+      var procInfo = new PROCINFO
+      {
+        m_strBasePath = Path.GetDirectoryName(CF2KFile.HeaderFilePath),
+        m_strHeadFileName = Path.GetFileName(CF2KFile.HeaderFilePath),
+        m_bLogFileClearFlag = true,
+      };
+      foreach (var flag in typeof(CHECKFLAG).GetFields())
+      {
+        flag.SetValue(procInfo.m_objCheckFlag, true);
+      }
+      // 無いファイルもログにファイル名を書けるように、必須の種類は登録しておく
+      foreach (var ext in CF2KFile.FileNames.Keys.Union(CF2KCheck.RequiredExtensions))
+      {
+        procInfo.m_objExecInfoDic[ext] = new EXECINFO
+        {
+          m_strFileName = Path.ChangeExtension(procInfo.m_strHeadFileName, ext),
+          m_iDataCnt = CF2KFile.RecordsOf(ext).Count,
+        };
+      }
+
+      LogInfo.LogInit(procInfo);
+      CF2KCheck.Run();
+      LogInfo.LogFileOut(procInfo);
+
+      INSP_RESULT_INFO result;
+      LogInfo.GetInspResultInfo(procInfo, out result);
+      ResultList.Items.Clear();
+      string fileName, itemName, errMess;
+      int lineNo;
+      while (LogInfo.GetLogData(procInfo, out fileName, out lineNo, out itemName, out errMess))
+      {
+        ResultList.Items.Add(new ListViewItem(new[] { fileName, lineNo.ToString(), itemName, errMess }));
+      }
+      InfoTabs.SelectedTab = ResultTab;
+      StatusLabel.Text = string.Format("チェック結果：エラー {0} 件、注意 {1} 件（{2}）", result.m_iErrCnt,
+        result.m_objWarningCntList.Sum(), Path.ChangeExtension(procInfo.m_strHeadFileName, "log"));
+
+      SystemSettings.CheckStatus = result.m_iErrCnt == 0 ? CheckStatus.Checked : CheckStatus.ErrorOccurred;
+    }
+
+    #endregion
   }
 }
