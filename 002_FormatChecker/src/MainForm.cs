@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace FormatChecker
@@ -89,23 +88,6 @@ namespace FormatChecker
       SystemSettings.MainWindowLocation = bounds.Location;
       SystemSettings.MainWindowSize = bounds.Size;
       SystemSettings.MainWindowState = WindowState;
-    }
-
-    /// <summary>
-    /// ショートカットキーのコマンドで起きた例外も Application_ThreadException へ渡す
-    /// （Mono はショートカットキーをメッセージの配信の外で処理し、その例外は ThreadException に届かない）
-    /// </summary>
-    protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
-    {
-      try
-      {
-        return base.ProcessCmdKey(ref msg, keyData);
-      }
-      catch (Exception ex)
-      {
-        Program.Application_ThreadException(this, new ThreadExceptionEventArgs(ex));
-        return true;
-      }
     }
 
     private void ExitMenuItem_Click(object sender, EventArgs e)

@@ -22,6 +22,11 @@ namespace FormatChecker
             // Registered before Run so that exceptions on the UI thread reach the handler.
             System.Windows.Forms.Application.ThreadException +=
                 new ThreadExceptionEventHandler(Application_ThreadException);
+            // Mono runs key preprocessing (menu shortcuts and menu keys) outside the dispatch that
+            // hands exceptions to ThreadException; they end the process as unhandled, so they reach
+            // the same handler here first.
+            AppDomain.CurrentDomain.UnhandledException += (sender, e) =>
+                Application_ThreadException(sender, new ThreadExceptionEventArgs((Exception)e.ExceptionObject));
             System.Windows.Forms.Application.EnableVisualStyles();
             System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
 
