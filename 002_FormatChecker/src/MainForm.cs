@@ -137,7 +137,6 @@ namespace FormatChecker
 
     /// <summary>
     /// 読み込んだデータセットを地図に表示する：筆（面）、筆界点（点）、地番（文字）
-    /// 地図の x は Y座標（東）、y は X座標（北）。
     /// </summary>
     private void ShowDataSet()
     {
@@ -151,10 +150,10 @@ namespace FormatChecker
         var points = new CF2KPoints();
         foreach (var point in polygon.Points)
         {
-          double x, y;
-          if (double.TryParse(point.Y座標, out x) && double.TryParse(point.X座標, out y))
+          XY xy;
+          if (TryGetMapXY(point.X座標, point.Y座標, out xy))
           {
-            points.Add(x, y);
+            points.Add(xy);
           }
         }
         if (points.Count < 3)
@@ -184,12 +183,12 @@ namespace FormatChecker
 
       foreach (var point in CF2KFile.Points)
       {
-        double x, y;
-        if (!double.TryParse(point.Y座標, out x) || !double.TryParse(point.X座標, out y))
+        XY xy;
+        if (!TryGetMapXY(point.X座標, point.Y座標, out xy))
         {
           continue;
         }
-        var item = new ItemPoint(dataset.NewItemID(), "筆界点", null, null, null, null, null, x, y);
+        var item = new ItemPoint(dataset.NewItemID(), "筆界点", null, null, null, null, null, xy);
         var values = new[] { point.筆界点名称, point.X座標, point.Y座標, point.標高, point.筆界点の区分, point.標識区分,
           point.材質区分, point.測量年月, point.測定方式, point.数値取得方法, point.図根点等の兼用, point.筆界点の状態 };
         for (int i = 0; i < PntFieldNames.Length; i++)
@@ -210,6 +209,17 @@ namespace FormatChecker
     }
 
     #endregion
+
+    /// <summary>
+    /// 座標文字列を地図の座標にする：地図の x は Y座標（東）、y は X座標（北）。数値でなければ false。
+    /// </summary>
+    private static bool TryGetMapXY(string X座標, string Y座標, out XY xy)
+    {
+      double x, y;
+      bool parsed = double.TryParse(Y座標, out x) & double.TryParse(X座標, out y);
+      xy = new XY(x, y);
+      return parsed;
+    }
 
     #region ----地番検索----
 
