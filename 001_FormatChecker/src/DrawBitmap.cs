@@ -189,8 +189,8 @@ namespace FormatChecker
                         (uint)CopyPixelOperation.SourceCopy);
 
                     //デバイスコンテキストを解放
-                    GDI32.DeleteDC(wHdc);
-                    GDI32.DeleteDC(cHdc);
+                    cg.ReleaseHdc(wHdc);
+                    cloneGraphics.ReleaseHdc(cHdc);
                 }
                 // The bitmap is created with the control's Graphics, so it matches that surface's
                 // resolution; the caller owns and must dispose it.

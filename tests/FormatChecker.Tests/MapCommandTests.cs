@@ -40,6 +40,27 @@ namespace FormatChecker.Tests
         }
 
         [Fact]
+        public void ArrowKeyPansTheViewByAQuarterOfItsWidth()
+        {
+            using (var set = TestDataSet.Sample())
+            {
+                var mapView = (CF2KMapView)set.Open().Controls.Find("MapView", true).Single();
+                TestDataSet.FinishDrawPass();
+                Rect2D before = mapView.Scope;
+                double step = mapView.Width / 4 * ViewMath.WindowLengthToWorld(mapView.ClientRectangle, before, 1);
+                ChangeAreaEventArgs changed = null;
+                mapView.ViewChangeArea += (sender, e) => changed = e;
+
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(mapView, new object[] { new KeyEventArgs(Keys.Left) });
+
+                Assert.NotNull(changed);
+                Assert.Equal(before.MinX - step, mapView.Scope.MinX, 6);
+                Assert.Equal(before.MaxY, mapView.Scope.MaxY, 6);
+            }
+        }
+
+        [Fact]
         public void ZoomCommandsChangeTheScaleShown()
         {
             using (var set = TestDataSet.Sample())
