@@ -111,7 +111,8 @@ namespace FormatChecker
     }
 
     /// <summary>
-    /// データセットを読み込み、設定に保存して地図に表示する。ヘッダーファイルが読めなければ何も読み込まない。
+    /// データセットを読み込み、設定に保存して地図に表示する（前のデータセットの属性とチェック結果の一覧は消す）。
+    /// ヘッダーファイルが読めなければ何も読み込まない。
     /// </summary>
     internal void OpenDataSet(string headerFilePath)
     {
@@ -129,6 +130,8 @@ namespace FormatChecker
       SystemSettings.HedFileFolder = Path.GetDirectoryName(headerFilePath);
       SystemSettings.FormatType = CF2KFile.FormatType;
       SystemSettings.CheckStatus = CheckStatus.Loaded;
+      AttributeList.Items.Clear();
+      ResultList.Items.Clear();
 
       ShowDataSet();
       CheckMenuItem.Enabled = true;
@@ -275,7 +278,7 @@ namespace FormatChecker
 
     private void MapView_ViewChangeArea(object sender, ChangeAreaEventArgs e)
     {
-      ScaleLabel.Text = "縮尺 1/" + e.ViewScale.ToString("N0");
+      ScaleLabel.Text = double.IsNaN(e.ViewScale) ? "" : "縮尺 1/" + e.ViewScale.ToString("N0");
     }
 
     /// <summary>

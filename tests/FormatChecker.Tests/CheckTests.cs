@@ -55,7 +55,10 @@ namespace FormatChecker.Tests
                     "1234.und,0,,ファイルのリードエラーが発生しました。",
                 }, LogLines(set));
                 Assert.Equal(CheckStatus.ErrorOccurred, SystemSettings.CheckStatus);
-                Assert.Equal(11, ((ListView)form.Controls.Find("ResultList", true).Single()).Items.Count);
+                var results = (ListView)form.Controls.Find("ResultList", true).Single();
+                Assert.Equal(11, results.Items.Count);
+                form.OpenDataSet(set.HeaderPath);
+                Assert.Empty(results.Items);
             }
         }
 

@@ -36,6 +36,10 @@ namespace FormatChecker.Tests
 
                 Click(mapView, new XY(2030, 1030));
                 Assert.Empty(list.Items);
+
+                Click(mapView, new XY(2003, 1004));
+                form.OpenDataSet(set.HeaderPath);
+                Assert.Empty(list.Items);
             }
         }
 
@@ -71,6 +75,8 @@ namespace FormatChecker.Tests
                 var view = (ToolStripMenuItem)menu.Items["ViewMenu"];
                 string Scale() => status.Items["ScaleLabel"].Text;
 
+                // Under Mono the status bar grows when the first scale is shown, so the map is sized again after opening.
+                view.DropDownItems["ZoomAllMenuItem"].PerformClick();
                 string all = Scale();
                 view.DropDownItems["ZoomUpMenuItem"].PerformClick();
                 string up = Scale();

@@ -15,6 +15,7 @@ namespace FormatChecker.Tests
                 using (var form = new MainForm())
                 {
                     form.Show();
+                    Assert.Equal("", ((StatusStrip)form.Controls.Find("MainStatus", true)[0]).Items["ScaleLabel"].Text);
                     form.Location = new Point(120, 80);
                     form.Size = new Size(700, 500);
                     form.Close();
