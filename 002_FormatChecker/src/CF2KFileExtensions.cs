@@ -90,9 +90,9 @@ namespace FormatChecker
             if (!Int32.TryParse(coordinates[0], out i))
                 return coordinate;
             // N0 uses the current culture's group separator, so "123456.78901" becomes
-            // "123,456.78901". The fraction keeps its digits as written, and "-0.5" loses its sign
-            // because -0 parses to 0.
-            return i.ToString("N0") + "." + coordinates[1];
+            // "123,456.78901". The fraction keeps its digits as written, and "-0.5" keeps its sign
+            // although -0 parses to 0.
+            return (i == 0 && coordinates[0].StartsWith("-") ? "-" : "") + i.ToString("N0") + "." + coordinates[1];
 
         }
     }
