@@ -314,6 +314,11 @@ namespace FormatChecker
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                this.m_redrawTimer.Dispose();
+                this.m_captureBitmap?.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -1133,7 +1138,7 @@ namespace FormatChecker
                 return;
 
             var clientRect = this.ClientRectangle;
-            ViewCursor.SetRubberCursor(this, viewRubber, clientRect, this.m_rectScope);
+            ViewCursor.SetRubberCursor(this, this.m_ViewRubberStock.Peek(), clientRect, this.m_rectScope);
             ViewCursor.PostMouseMoveEvent(this);
         }
 
@@ -1435,8 +1440,7 @@ namespace FormatChecker
                     Rectangle rect_window = c_rect.ToRectangle();
                     rect_window = this.RectangleToClient(rect_window);
                     if (!User32.IsWindow(hwnd) || !User32.IsWindowVisible(hwnd) ||
-                        !rect_window.Contains(rect_window.Left, rect_window.Top) ||
-                        !rect_window.Contains(rect_window.Right, rect_window.Bottom))
+                        !this.m_captureHoles[k].Contains(rect_window))
                     {
                         holeCountChanged = true;
                         break;

@@ -113,10 +113,10 @@ namespace FormatChecker
         /// </summary>
         public virtual IEnumerator GetEnumerator()
         {
-            // The collection is its own enumerator, so two enumerations running at once share one
-            // position.
+            // Each enumeration walks its own copy of the points, so nested loops over the same set
+            // keep separate positions.
             CurrentPosition = -1;
-            return this;
+            return ToXYArray().GetEnumerator();
         }
 
         /// <summary>

@@ -121,7 +121,8 @@ namespace FormatChecker
                 throw new ArgumentNullException("name");
             }
             CF2KItem[] items;
-            if (this.m_dictShapeInfo.TryGetValue(name, out items))
+            // A load that failed before its shapes were parsed leaves no dictionary, and no shape.
+            if (this.m_dictShapeInfo != null && this.m_dictShapeInfo.TryGetValue(name, out items))
             {
                 // Without clone the stored array is returned, so changes to its items alter the
                 // style for every later caller.

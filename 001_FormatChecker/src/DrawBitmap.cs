@@ -315,8 +315,8 @@ namespace FormatChecker
                     region.Xor(windowRect);
 
                     //指定したコントロールの背景色で塗りつぶす。
-                    Brush backBrush = new SolidBrush(control.BackColor);
-                    graphics.FillRegion(backBrush, region);
+                    using (Brush backBrush = new SolidBrush(control.BackColor))
+                        graphics.FillRegion(backBrush, region);
 
                 }
 
@@ -403,8 +403,8 @@ namespace FormatChecker
                     region.Xor(windowRect);
 
                     //指定したコントロールの背景色で塗りつぶす。
-                    Brush backBrush = new SolidBrush(control.BackColor);
-                    graphics.FillRegion(backBrush, region);
+                    using (Brush backBrush = new SolidBrush(control.BackColor))
+                        graphics.FillRegion(backBrush, region);
                 }
             }
 

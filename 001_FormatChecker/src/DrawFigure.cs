@@ -375,6 +375,7 @@ namespace FormatChecker
                     ppiXY_COPY[0].Y,
                     lPenColor);
 
+                GDI32.SelectObject(hDC, hOldPen);
                 return;
             }
 
@@ -1458,7 +1459,7 @@ namespace FormatChecker
                 uint lCode = (uint)ptMsg.wParam;
                 // Only paging keys and Home, End and the arrow keys count. Other keystrokes do not
                 // make this return true.
-                if (((lCode >= (uint)VirtualKeys.VK_PRIOR) && (lCode <= (uint)VirtualKeys.VK_NEXT)) ||
+                if (((lCode >= (uint)VirtualKeys.VK_PRIOR) && (lCode <= (uint)VirtualKeys.VK_END)) ||
                     ((lCode >= (uint)VirtualKeys.VK_HOME) && (lCode <= (uint)VirtualKeys.VK_DOWN)))
                 {
                     return true;

@@ -109,7 +109,7 @@ namespace FormatChecker
                         foreach (CF2KDataset pLayer2 in docs)
                         {
                             // ウインドウメッセージがあったら強制終了
-                            if (DrawFigure.IsPeekMessage(hWnd)) { return RETURNCODE.BREAK_PAINT; }
+                            if (DrawFigure.IsPeekMessage(hWnd)) { retCode = RETURNCODE.BREAK_PAINT; break; }
 
                             retCode = DrawDataset.DrawItems(hWnd, hDC, gp, style, rectScope, rectWindow, pLayer2, highlightItems, pickItems);
                             // Any non-success code stops the remaining datasets and, through the

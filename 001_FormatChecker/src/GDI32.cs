@@ -166,7 +166,7 @@ namespace FormatChecker
     internal enum VirtualKeys : uint
     {
         VK_PRIOR = 0x21,
-        VK_NEXT = 0x22,
+        VK_END = 0x23,
         VK_HOME = 0x24,
         VK_DOWN = 0x28,
     }

@@ -58,8 +58,8 @@ namespace FormatChecker
 			}
 
 			// 負の値はそのまま利用
-			nSize = Math.Abs((int)dbSize);
-			nBoxSize = Math.Abs((int)dbBoxSize);
+			nSize = Math.Abs(nSize);
+			nBoxSize = Math.Abs(nBoxSize);
 
 			// ピック時はクロスサイズを0にする。
 			if (RUBBERTYPE.Pick == viewRubber.RubberType)

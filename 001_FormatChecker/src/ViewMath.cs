@@ -991,8 +991,8 @@ namespace FormatChecker
 			if (Math.Abs(nMoveX) >= rectWindow.Width || Math.Abs(nMoveY) >= rectWindow.Height)
 			{
 				// A move at least as large as the window exposes everything, so the whole window
-				// is added.
-				rects.Add(rectWindow);
+				// is returned alone.
+				return new Rectangle[] { rectWindow };
 			}
 
 			Rectangle rectTateHaba = new Rectangle();

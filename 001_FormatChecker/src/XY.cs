@@ -24,9 +24,10 @@ namespace FormatChecker
 		}
 
 		/// <summary>
-		/// XY is a struct, so other is a copy and the assignments never reach the caller's value.
+		/// XY is a struct, so other is passed by reference for the assignments to reach the
+		/// caller's value.
 		/// </summary>
-		public void CopyTo (XY other)
+		public void CopyTo (ref XY other)
 		{
 			other.X = X;
 			other.Y = Y;

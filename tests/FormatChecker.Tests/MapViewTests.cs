@@ -18,6 +18,7 @@ namespace FormatChecker.Tests
         readonly ItemArea area;
         readonly ItemText text = new ItemText(4, "文字", null, null, null, null, TEXTBASE.左下, null, null, "12-3", 10, 80);
         readonly ItemCircle circle = new ItemCircle(5, "円", null, null, new XY(80, 80), 1);
+        readonly CF2KStyle style = new CF2KStyle();
 
         public MapViewTests()
         {
@@ -27,7 +28,6 @@ namespace FormatChecker.Tests
             foreach (var item in new CF2KItem[] { point, line, area, text, circle })
                 dataset.CreateItem(item);
 
-            var style = new CF2KStyle();
             int order = 0;
             foreach (var name in new[] { "点", "線", "面", "文字", "円" })
                 style.m_dictFeatureInfo.Add(name, new FeatureInfo(order++, name, true, true, "", "", "", -10, "F", 12, 0, 0, 0, 0));
@@ -126,6 +126,34 @@ namespace FormatChecker.Tests
             Assert.False(CF2KMath.IsIntersectPolygonByPolygon(square, Points(20, 20, 20, 30, 30, 30)));
             Assert.True(CF2KMath.IsIntersectPolygonByPolygon(square, Points(5, 5, 5, 15, 15, 15, 15, 5)));
             Assert.True(CF2KMath.IsIntersectPolygonByPolygon(square, Points(2, 2, 2, 3, 3, 3)));
+
+            // 同じ点列の二重ループは全組を回る
+            int pairs = 0;
+            foreach (XY a in square)
+                foreach (XY b in square)
+                    pairs++;
+            Assert.Equal(16, pairs);
+        }
+
+        [Fact]
+        public void PickCursorBoxGivenInWorldUnitsIsSizedForTheScope()
+        {
+            view.BoxCursorSize = 5;     // 100 units across 400 px: 20 px
+            view.StartInputRubber(new PickRubber());
+            Assert.Equal("CROSS_HAIR_CURSOR_0_20", view.Cursor.Tag);
+        }
+
+        [Fact]
+        public void LineShorterThanAPixelIsADotAndGivesThePenBack()
+        {
+            IntPtr hdc = User32.GetDC(view.Handle);
+            var OBJ_PEN = (DeviceContextObjectType)1;
+            IntPtr pen = GDI32.GetCurrentObject(hdc, OBJ_PEN);
+            using (var drawFigure = new DrawFigure(1, 96))
+                DrawItem.DrawtemLine(hdc, drawFigure, view.ClientRectangle, view.Scope, false,
+                    new ItemLine(6, "線", null, Points(30, 30, 30.01, 30)), style);
+            Assert.Equal(pen, GDI32.GetCurrentObject(hdc, OBJ_PEN));
+            User32.ReleaseDC(view.Handle, hdc);
         }
     }
 }
