@@ -406,7 +406,7 @@ namespace FormatChecker
         #region ：エラー区分列挙型
 
         /// <summary>
-        /// The order is significant: エラー = 0 and 注意 = 1, and GetInspResultInfo tests m_iKubun == 0
+        /// The order is significant: エラー = 0 and 注意 = 1, and GetInspResultInfo tests m_iKubun against エラー
         /// to count errors.
         /// </summary>
         public enum ErrorKind
@@ -561,7 +561,7 @@ namespace FormatChecker
                            ".log";
 
             //クリアフラグの取得
-            bool bAppendFlg = objProcInfo.m_bLogFileClearFlag;
+            bool bClearFlg = objProcInfo.m_bLogFileClearFlag;
 
             //ログファイルのフルパス名取得
             string strLogFullName = Path.Combine(dir, fname);
@@ -577,7 +577,7 @@ namespace FormatChecker
             {   //存在し、クリア指定の場合は上書きモードを設定する
                 // m_bLogFileClearFlag set means overwrite. This only has an effect when the file
                 // already exists, since a new file is created empty either way.
-                if (bAppendFlg)
+                if (bClearFlg)
                 {
                     bAppend = false;
                 }
@@ -717,7 +717,7 @@ namespace FormatChecker
 
                 // m_iKubun holds (int)ErrorKind. 0 is エラー, and anything else counts as 注意. Only
                 // errors add to the overall m_iErrCnt total.
-                if (objLogTable.m_iKubun == 0)
+                if (objLogTable.m_iKubun == (int)ErrorKind.エラー)
                 {   //エラー区分＜エラー＞
                     objInspResultInfo.m_objErrorCntList[j]++;
                     objInspResultInfo.m_iErrCnt++;
@@ -800,7 +800,7 @@ namespace FormatChecker
         /// <summary>
         /// ログ情報登録関数
         /// </summary>
-        /// <param name="bMode">ログ情報挿入モード(true：挿入ON false：挿入OFF)</param>
+        /// <param name="bInsertMode">ログ情報挿入モード(true：挿入ON false：挿入OFF)</param>
         /// <param name="eInspNo">チェック区分</param>
         /// <param name="eKind">エラー？注意？(0:エラー 1:注意)</param>
         /// <param name="strExt">拡張子</param>
@@ -808,7 +808,7 @@ namespace FormatChecker
         /// <param name="strItemName">エラー項目名</param>
         /// <param name="eErrMess">エラーメッセージ</param>
         /// <param name="strKeyItem">キー項目</param>
-        private static void RegLogInfo(bool bMode,
+        private static void RegLogInfo(bool bInsertMode,
                                        InspNo eInspNo,
                                        ErrorKind eKind,
                                        string strExt,
@@ -1016,7 +1016,7 @@ namespace FormatChecker
             // attributes[0] throws IndexOutOfRangeException.
             objLogTable.m_strMessage = attributes[0].Message + strKeyItem;  //エラーメッセージ(＋キーワード)
 
-            if (bMode == false)
+            if (bInsertMode == false)
             {   //通常の追記モードの場合
 
                 //ログ情報に登録

@@ -94,11 +94,12 @@ namespace FormatChecker
                 ReadFile(ext, Path.ChangeExtension(headerFilePath, ext));
             }
 
-            int 実施区分;
+            int 実施区分コード;
             string[] hed = header.Count > 0 ? header[0].Fields : new string[0];
-            int.TryParse(hed.Length > 実施区分Index ? hed[実施区分Index] : "", out 実施区分);
-            FormatType = 実施区分 == 7 ? ファイル種類.街区境界調査データ
-                : (1 <= 実施区分 && 実施区分 <= 6) ? ファイル種類.一般地籍調査データ : ファイル種類.不明;
+            int.TryParse(hed.Length > 実施区分Index ? hed[実施区分Index] : "", out 実施区分コード);
+            FormatType = 実施区分コード == (int)実施区分.街区境界調査図 ? ファイル種類.街区境界調査データ
+                : ((int)実施区分.国土調査法に基づく地籍図 <= 実施区分コード && 実施区分コード <= (int)実施区分.その他)
+                    ? ファイル種類.一般地籍調査データ : ファイル種類.不明;
             CF2KPoint.FieldCount = FormatType == ファイル種類.街区境界調査データ ? 12 : 11;
 
             LoadChibans(RecordsOf("atr"));

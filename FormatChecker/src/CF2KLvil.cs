@@ -25,7 +25,7 @@ namespace FormatChecker
                 {
                     // "{0, 5}" right-aligns the code in five columns and does not truncate longer
                     // codes. Code "12" gives "[   12]", then a space and the name.
-                    return String.Format("[{0, " + 5 + "}]", 大字コード) + " " + 大字名;
+                    return String.Format("[{0,5}]", 大字コード) + " " + 大字名;
                 }
             }
         }

@@ -31,8 +31,7 @@ namespace FormatChecker
         {
             double left, top, width, height;
             mapView.GetScope(out left, out top, out width, out height);
-            var extent = new Rect2D(left, top, width, height);
-            return extent;
+            return new Rect2D(left, top, width, height);
         }
 
 

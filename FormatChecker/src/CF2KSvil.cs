@@ -25,7 +25,7 @@ namespace FormatChecker
                 {
                     // The code is right-aligned in five columns and not truncated, so "3" gives "[
                     // 3]", then a space and the name.
-                    return String.Format("[{0, " + 5 + "}]", 小字コード) + " " + 小字名;
+                    return String.Format("[{0,5}]", 小字コード) + " " + 小字名;
                 }
             }
         }

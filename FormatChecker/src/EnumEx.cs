@@ -37,10 +37,10 @@ namespace FormatChecker
             string name = Enum.GetName(type, value);
             // GetField(name) needs a name, so a value with no named constant makes GetName return
             // null and this line throws.
-            var array = (OfficialNameAttribute[])type.GetField(name).GetCustomAttributes(typeof(OfficialNameAttribute), false);
+            var attributes = (OfficialNameAttribute[])type.GetField(name).GetCustomAttributes(typeof(OfficialNameAttribute), false);
             // A constant without the attribute yields an empty string, which callers treat as "use
             // the constant name".
-            return array.Any() ? array[0].OfficialName : String.Empty;
+            return attributes.Any() ? attributes[0].OfficialName : String.Empty;
         }
         /// <summary>
         /// 正式名称または定数の名前を返します。
@@ -55,14 +55,14 @@ namespace FormatChecker
             // Empty input becomes an empty JSON string literal, while unparsable input becomes the
             // JSON null token, so the two cases stay distinguishable.
             if (string.IsNullOrEmpty(value)) { return "\"\""; }
-            TEnum type;
-            if (!TryParse(value, out type)) { return "null"; }
-            string name = type.ToString();
-            string values = GetOfficialName(type);
+            TEnum enumValue;
+            if (!TryParse(value, out enumValue)) { return "null"; }
+            string name = enumValue.ToString();
+            string officialName = GetOfficialName(enumValue);
             // StrConv with Wide turns half-width characters into full-width, for example "A1"
             // becomes "Ａ１", matching the Japanese display text. Quotes inside the name are not
             // escaped.
-            return "\"" + Strings.StrConv(string.IsNullOrEmpty(values) ? name : values, VbStrConv.Wide, 0) + "\"";
+            return "\"" + Strings.StrConv(string.IsNullOrEmpty(officialName) ? name : officialName, VbStrConv.Wide, 0) + "\"";
         }
 
         /// <summary>
@@ -78,11 +78,11 @@ namespace FormatChecker
             // Unlike ToJSON, empty and unparsable input both give an empty string, so the caller
             // cannot tell them apart.
             if (string.IsNullOrEmpty(value)) { return string.Empty; }
-            TEnum type;
-            if (!TryParse(value, out type)) { return string.Empty; }
-            string name = type.ToString();
-            string values = GetOfficialName(type);
-            return Strings.StrConv(string.IsNullOrEmpty(values) ? name : values, VbStrConv.Wide, 0) ?? "";
+            TEnum enumValue;
+            if (!TryParse(value, out enumValue)) { return string.Empty; }
+            string name = enumValue.ToString();
+            string officialName = GetOfficialName(enumValue);
+            return Strings.StrConv(string.IsNullOrEmpty(officialName) ? name : officialName, VbStrConv.Wide, 0) ?? "";
         }
 
         /// <summary>
@@ -95,10 +95,10 @@ namespace FormatChecker
         {
             Type type = typeof(TEnum);
             var name = Enum.GetName(type, value);
-            var array = (EpsgCodeAttribute[])type.GetField(name).GetCustomAttributes(typeof(EpsgCodeAttribute), false);
+            var attributes = (EpsgCodeAttribute[])type.GetField(name).GetCustomAttributes(typeof(EpsgCodeAttribute), false);
             // The code is stored as a string; Convert.ToInt32 throws if it is not numeric. A
             // missing attribute returns 0.
-            return array.Any() ? Convert.ToInt32(array[0].EpsgCode) : 0;
+            return attributes.Any() ? Convert.ToInt32(attributes[0].EpsgCode) : 0;
         }
 
 

@@ -30,12 +30,12 @@ namespace FormatChecker
             System.Windows.Forms.Application.EnableVisualStyles();
             System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
 
-            // The named mutex allows one instance at a time; isRelease is false when another
+            // The named mutex allows one instance at a time; createdNew is false when another
             // process already holds the name.
-            Mutex mutex = new Mutex(true, "FormatChecker", out bool isRelease);
+            Mutex mutex = new Mutex(true, "FormatChecker", out bool createdNew);
             try
             {
-                if (!isRelease)
+                if (!createdNew)
                 {
                     MessageBox.Show(asmName + "は、既に起動されています。",
                         asmName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -55,7 +55,7 @@ namespace FormatChecker
             {
                 // Only the instance that created and owns the mutex may release it; releasing it
                 // without owning it throws.
-                if (isRelease)
+                if (createdNew)
                 {
                     mutex.ReleaseMutex();
                 }
@@ -118,19 +118,17 @@ namespace FormatChecker
         {
             using (var os = new ManagementClass("Win32_OperatingSystem"))
             {
-                foreach (ManagementObject moArea in os.GetInstances().Cast<ManagementObject>())
+                foreach (ManagementObject instance in os.GetInstances().Cast<ManagementObject>())
                 {
-                    var version = new Version((string)moArea["Version"]);
+                    var version = new Version((string)instance["Version"]);
                     var versionValue = version.ToString(2);
 
-                    int.TryParse((string)moArea["BuildNumber"], out int buildNumber);
+                    int.TryParse((string)instance["BuildNumber"], out int buildNumber);
                     // Requires version 10.0 and build 10240 or higher; a build number that fails
                     // to parse stays 0 and counts as older.
-                    var isWin10over = (versionValue == "10.0" && buildNumber >= 10240);
-
                     // Decides on the first instance only; if there are no instances, the method
                     // falls through and returns false.
-                    return isWin10over;
+                    return versionValue == "10.0" && buildNumber >= 10240;
                 }
             }
 

@@ -52,19 +52,19 @@ namespace FormatChecker
         StartPosition = FormStartPosition.Manual;
         Location = position;                                              // 前回表示位置で開く
       }
-      var isOnFill = false;
-      foreach (var item in Screen.AllScreens)                             // いずれかのスクリーンの範囲内にフォームがあるかチェック
+      var isOnScreen = false;
+      foreach (var screen in Screen.AllScreens)                             // いずれかのスクリーンの範囲内にフォームがあるかチェック
       {
         // フォーム全体がいずれかのスクリーンの範囲内に収まっていれば開く
-        if (item.Bounds.Contains(this.Bounds))
+        if (screen.Bounds.Contains(this.Bounds))
         {
-          isOnFill = true;
+          isOnScreen = true;
           break;
         }
       }
       // If the form is not wholly inside any screen, for example after a monitor is removed, it is
       // centred on the parent instead.
-      if (!isOnFill)
+      if (!isOnScreen)
       {
         Location = this.CalcCenterParent();                                // スクリーン外なら親フォーム中央
       }
@@ -272,11 +272,11 @@ namespace FormatChecker
         var lvilName = CF2KFile.Lvils.Where(chib.大字コード).FirstOrDefault()?.大字名;
         var svilName = CF2KFile.Svils.Where(chib.大字コード, chib.小字コード).FirstOrDefault()?.小字名;
         var fudeJyotai = chib.筆状態;
-        筆状態 result2;
+        筆状態 parsedState;
         // If the state does not parse as 筆状態, the raw text is shown.
-        if (EnumEx.TryParse(chib.筆状態, out result2))
+        if (EnumEx.TryParse(chib.筆状態, out parsedState))
         {
-          fudeJyotai = result2.ToString();
+          fudeJyotai = parsedState.ToString();
         }
         ResultGrid.Rows.Add(chib.大字コード, chib.小字コード, lvilName, svilName, chib.地番, fudeJyotai, chib.RowIndex.ToString(), chib.SubRecordCount.ToString());
       }

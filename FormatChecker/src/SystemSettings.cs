@@ -237,8 +237,8 @@ namespace FormatChecker
                 string[] sizes = value.Split(',');
                 if (2 == sizes.Length)
                 {
-                    if (int.TryParse(sizes[0], out int x) && int.TryParse(sizes[1], out int y))
-                        rtn = new Size(x, y);
+                    if (int.TryParse(sizes[0], out int width) && int.TryParse(sizes[1], out int height))
+                        rtn = new Size(width, height);
                 }
             }
             return rtn;
