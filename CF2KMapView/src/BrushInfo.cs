@@ -41,10 +41,10 @@ namespace FormatChecker
         /// </summary>
         /// <param name="name">名称。</param>
         /// <param name="fillType">ブラシの種類。</param>
-        /// <param name="hatchType">网目模様の種類。</param>
+        /// <param name="hatchType">網目模様の種類。</param>
         /// <param name="color">色(Alpha 値は使用されません)。</param>
-        /// <param name="transaparent">影線を消去する場合に true。</param>
-        public BrushInfo(string name, FILLTYPE fillType, HATCHTYPE hatchType, Color color, bool transaparent)
+        /// <param name="transparent">影線を消去する場合に true。</param>
+        public BrushInfo(string name, FILLTYPE fillType, HATCHTYPE hatchType, Color color, bool transparent)
         {
             if (name == null)
             {
@@ -54,7 +54,7 @@ namespace FormatChecker
             this.Type = fillType;
             this.HatchType = hatchType;
             this.Color = color;
-            this.Transparent = transaparent;
+            this.Transparent = transparent;
         }
 
         #region 公開プロパティ
@@ -76,7 +76,7 @@ namespace FormatChecker
             set;
         } = FILLTYPE.中空;
         /// <summary>
-        /// 网目模様の種類を取得／設定する。
+        /// 網目模様の種類を取得／設定する。
         /// </summary>
         public HATCHTYPE HatchType
         {

@@ -48,8 +48,7 @@ namespace FormatChecker
             // recomputed from the keys; an empty set gives 0, so the first ID is 1.
             if (this.m_lMaxID < 0)
             {
-                int nMaxID = m_dictItems.Count == 0 ? 0 : m_dictItems.Keys.Max();
-                this.m_lMaxID = nMaxID;
+                this.m_lMaxID = m_dictItems.Count == 0 ? 0 : m_dictItems.Keys.Max();
             }
             // IDs are handed out by incrementing the cached maximum; calling twice without
             // registering an item gives two different IDs.

@@ -71,7 +71,7 @@ namespace FormatChecker
         /// <summary>
         /// 指定した src の public なプロパティ値を、指定した target に設定
         /// </summary>
-        /// <typeparam name="T">clast</typeparam>
+        /// <typeparam name="T">class</typeparam>
         /// <param name="source"></param>
         /// <param name="target"></param>
         protected static void CopyProperties<T>(T source, T target)
@@ -137,7 +137,7 @@ namespace FormatChecker
         public double MaxY { get; set; }
 
         /// <summary>
-        /// 矩形 (范囲)
+        /// 矩形 (範囲)
         /// </summary>
         public Rect2D Bounds
         {

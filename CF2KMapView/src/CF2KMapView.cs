@@ -1656,7 +1656,7 @@ namespace FormatChecker
                                     {
                                         // Text is hit when the pointer is inside its rectangle or
                                         // when the cursor box overlaps it.
-                                        bool bHitText = CF2KMath.IsXYInPolyon(worldPoint, points);
+                                        bool bHitText = CF2KMath.IsXYInPolygon(worldPoint, points);
                                         if(bHitText == false)
                                         {//指示位置が文字矩形に含まれていなければカーソル矩形との交差を判定
                                             bHitText = CF2KMath.IsIntersectPolygonByPolygon(worldRectPoints, points);
@@ -1709,7 +1709,7 @@ namespace FormatChecker
                                 {
                                     // Areas are hit only when the pointer itself is inside;
                                     // overlap with the cursor box is not enough.
-                                    bool bHitPoly = CF2KMath.IsXYInPolyon(worldPoint, data.VertexPoints);
+                                    bool bHitPoly = CF2KMath.IsXYInPolygon(worldPoint, data.VertexPoints);
                                     if (bHitPoly == true)
                                     {
                                         double dArea = data.VertexPoints.GetArea();

@@ -23,7 +23,7 @@ namespace FormatChecker
         /// 点が多角形の内側にあるか。各パートを閉じた輪とみなし、奇数個の輪に含まれれば内側
         /// （穴のパートは外側になる）。輪の辺上の点は内側とする。
         /// </summary>
-        public static bool IsXYInPolyon(XY point, CF2KPoints polygon)
+        public static bool IsXYInPolygon(XY point, CF2KPoints polygon)
         {
             bool inside = false;
             foreach (var ring in polygon.GetPartsXYs())
@@ -59,15 +59,15 @@ namespace FormatChecker
             {
                 foreach (var e2 in edges2)
                 {
-                    if (XY.IsIntersectinLine(e1.Item1, e1.Item2, e2.Item1, e2.Item2))
+                    if (XY.IsIntersectLine(e1.Item1, e1.Item2, e2.Item1, e2.Item2))
                     {
                         return true;
                     }
                 }
             }
             // 辺が交わらなければ、一方が他方の内側にあるときだけ重なる
-            return (polygon1.Count > 0 && IsXYInPolyon(polygon1[0], polygon2)) ||
-                   (polygon2.Count > 0 && IsXYInPolyon(polygon2[0], polygon1));
+            return (polygon1.Count > 0 && IsXYInPolygon(polygon1[0], polygon2)) ||
+                   (polygon2.Count > 0 && IsXYInPolygon(polygon2[0], polygon1));
         }
 
         /// <summary>

@@ -106,7 +106,7 @@ namespace FormatChecker
 			Rect2D rectLarge = rectScope.Expand(expandLength);
 			// Selection uses the scope widened by EXPAND_LENGTH pixels converted to world units.
 			// Items are then grouped by feature for lookup in the style loop.
-			var source2 = dataset.SelectItems(rectLarge, null)
+			var itemsByFeature = dataset.SelectItems(rectLarge, null)
 				.GroupBy((item) => item.Feature)
 				.ToDictionary((group) => group.Key, (group) => group.ToArray());
 
@@ -119,7 +119,7 @@ namespace FormatChecker
 			// ・ハイライト図形は一度退避し後で再描画する
 			foreach (string f in visibleFeatures)
 			{
-				if (source2.TryGetValue(f, out var items))
+				if (itemsByFeature.TryGetValue(f, out var items))
 				{
 					// Hidden items are dropped before highlight splitting, so a hidden highlight
 					// is neither drawn nor stocked.
@@ -197,7 +197,7 @@ namespace FormatChecker
 
 			#endregion
 
-			bool bDrawPenSize1ClipRect = false;
+			bool highlight = false;
 
 			foreach (CF2KItem item in items) // 図形を描画
 			{
@@ -220,18 +220,18 @@ namespace FormatChecker
 								drawFigure,
 								rectWindow,
 								rectScope,
-								bDrawPenSize1ClipRect,
+								highlight,
 								(ItemPoint)item,
 								style);
 							break;
 
 						case ITEMTYPE.GM_Line:
-							DrawItem.DrawtemLine(
+							DrawItem.DrawItemLine(
 								hDC,
 								drawFigure,
 								rectWindow,
 								rectScope,
-								bDrawPenSize1ClipRect,
+								highlight,
 								(ItemLine)item,
 								style);
 							break;
@@ -242,7 +242,7 @@ namespace FormatChecker
 								drawFigure,
 								rectWindow,
 								rectScope,
-								bDrawPenSize1ClipRect,
+								highlight,
 								(ItemArea)item,
 								style);
 							break;
@@ -253,7 +253,7 @@ namespace FormatChecker
 								drawFigure,
 								rectWindow,
 								rectScope,
-								bDrawPenSize1ClipRect,
+								highlight,
 								(ItemCircle)item,
 								style);
 							break;
@@ -264,7 +264,7 @@ namespace FormatChecker
 								drawFigure,
 								rectWindow,
 								rectScope,
-								bDrawPenSize1ClipRect,
+								highlight,
 								(ItemText)item,
 								style);
 							break;

@@ -59,7 +59,7 @@ namespace FormatChecker
                 switch (part.ItemType)
                 {
                     case ITEMTYPE.GM_Line:
-                        DrawtemLine(hDC, drawFigure, rectWindow, rectScope, highlight, (ItemLine)part, style);
+                        DrawItemLine(hDC, drawFigure, rectWindow, rectScope, highlight, (ItemLine)part, style);
                         break;
                     case ITEMTYPE.GM_Area:
                         DrawItemArea(hDC, drawFigure, rectWindow, rectScope, highlight, (ItemArea)part, style);
@@ -82,7 +82,7 @@ namespace FormatChecker
         /// <summary>
         /// 線図形をパートごとの折れ線で描画する。
         /// </summary>
-        public static void DrawtemLine(IntPtr hDC, DrawFigure drawFigure, Rectangle rectWindow, Rect2D rectScope,
+        public static void DrawItemLine(IntPtr hDC, DrawFigure drawFigure, Rectangle rectWindow, Rect2D rectScope,
             bool highlight, ItemLine item, CF2KStyle style)
         {
             string penName = ViewStyle.GetPenName(item, style);

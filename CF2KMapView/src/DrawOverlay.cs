@@ -39,7 +39,7 @@ namespace FormatChecker
             List<CF2KItem> highlightItems)
         {
             // Only overlays is checked; highlightItems is dereferenced later without a check
-            // whenever any item was collected for picking.
+            // whenever any highlighted item was stocked.
             if (overlays == null) { throw new ArgumentNullException("overlays"); }
 
             // 画面範囲が空の場合は何も行わない
@@ -52,16 +52,16 @@ namespace FormatChecker
             if (DrawFigure.IsPeekMessage(hWnd)) { return RETURNCODE.BREAK_PAINT; }
 
             // 新規に描画する場所だけに描画クリッピングを設定
-            IntPtr hHrgn = IntPtr.Zero;
+            IntPtr hRgn = IntPtr.Zero;
             // With difference rectangles, drawing and fill are limited to the newly exposed parts;
             // otherwise the whole window rectangle is clipped.
             if (sabunWindows != null)
             {
-                hHrgn = DrawFigure.CombineClipRgn(hDC, sabunWindows.ToArray());
+                hRgn = DrawFigure.CombineClipRgn(hDC, sabunWindows.ToArray());
             }
             else
             {
-                hHrgn = DrawFigure.CombineClipRgn(hDC, rectWindow);
+                hRgn = DrawFigure.CombineClipRgn(hDC, rectWindow);
             }
 
             // 塗りつぶし
@@ -83,14 +83,14 @@ namespace FormatChecker
                 }
             }
 
-            List<CF2KItem> pickItems = new List<CF2KItem>();
+            List<CF2KItem> stockHighlightItems = new List<CF2KItem>();
 
             RETURNCODE retCode = RETURNCODE.SUCCESS;
 
             // Device caps are read once and shared by every DrawFigure made below, so all overlays
             // use the same scale.
-            int device_Horizontal = GDI32.GetDeviceCaps(hDC, 2);
-            float MM_To_Pixels = GDI32.GetDeviceCaps(hDC, 88);		// １インチのピクセル数
+            int technology = GDI32.GetDeviceCaps(hDC, 2);
+            float dpi = GDI32.GetDeviceCaps(hDC, 88);		// １インチのピクセル数
 
             // 順番に描画する
             foreach (Overlay ov in overlays)
@@ -99,19 +99,19 @@ namespace FormatChecker
                 {
                     // A new DrawFigure per overlay is disposed before the next overlay starts
                     // drawing.
-                    using (DrawFigure gp = new DrawFigure(device_Horizontal, MM_To_Pixels))
+                    using (DrawFigure drawFigure = new DrawFigure(technology, dpi))
                     {
 
                         CF2KDatasets docs = ov.MapDocument;
 
                         CF2KStyle style = ov.DrawStyle;
 
-                        foreach (CF2KDataset pLayer2 in docs)
+                        foreach (CF2KDataset dataset in docs)
                         {
                             // ウインドウメッセージがあったら強制終了
                             if (DrawFigure.IsPeekMessage(hWnd)) { retCode = RETURNCODE.BREAK_PAINT; break; }
 
-                            retCode = DrawDataset.DrawItems(hWnd, hDC, gp, style, rectScope, rectWindow, pLayer2, highlightItems, pickItems);
+                            retCode = DrawDataset.DrawItems(hWnd, hDC, drawFigure, style, rectScope, rectWindow, dataset, highlightItems, stockHighlightItems);
                             // Any non-success code stops the remaining datasets and, through the
                             // check below, the remaining overlays.
                             if (retCode != RETURNCODE.SUCCESS) { break; }
@@ -126,53 +126,53 @@ namespace FormatChecker
             if (retCode == RETURNCODE.SUCCESS)
             {
 
-                // 透過表示させる。
-                bool bTransparent = true;
+                // ハイライト表示する。
+                bool highlight = true;
 
-                foreach (CF2KItem item2 in pickItems)
+                foreach (CF2KItem item in stockHighlightItems)
                 {
 
                     // 描画するアイテムはハイライト表示する？
-                    if (highlightItems.Contains(item2))
+                    if (highlightItems.Contains(item))
                     {
                         // The style comes from the first overlay whose documents contain the
                         // item's dataset; items from no overlay get null and are skipped.
-                        CF2KStyle style = GetStyleFromItem(overlays, item2);
+                        CF2KStyle style = GetStyleFromItem(overlays, item);
 
                         // ハイライト表示用のスタイル
                         if (style != null)
                         {
-                            using (DrawFigure gp = new DrawFigure(device_Horizontal, MM_To_Pixels))
+                            using (DrawFigure drawFigure = new DrawFigure(technology, dpi))
                             {
-                                switch (item2.ItemType)
+                                switch (item.ItemType)
                                 {
                                     case ITEMTYPE.GM_Point:
                                         {
                                             // GM_POINT
-                                            DrawItem.DrawItemPoint(hDC, gp, rectWindow, rectScope, bTransparent, (ItemPoint)item2, style);
+                                            DrawItem.DrawItemPoint(hDC, drawFigure, rectWindow, rectScope, highlight, (ItemPoint)item, style);
                                             break;
                                         }
                                     case ITEMTYPE.GM_Line:
                                         {
                                             // GM_Line
-                                            DrawItem.DrawtemLine(hDC, gp, rectWindow, rectScope, bTransparent, (ItemLine)item2, style);
+                                            DrawItem.DrawItemLine(hDC, drawFigure, rectWindow, rectScope, highlight, (ItemLine)item, style);
                                             break;
                                         }
                                     case ITEMTYPE.GM_Area:
                                         {
                                             // GM_Area
-                                            DrawItem.DrawItemArea(hDC, gp, rectWindow, rectScope, bTransparent, (ItemArea)item2, style);
+                                            DrawItem.DrawItemArea(hDC, drawFigure, rectWindow, rectScope, highlight, (ItemArea)item, style);
                                             break;
                                         }
                                     case ITEMTYPE.GM_Circle:
                                         {
-                                            DrawItem.DrawItemCircle(hDC, gp, rectWindow, rectScope, bTransparent, (ItemCircle)item2, style);
+                                            DrawItem.DrawItemCircle(hDC, drawFigure, rectWindow, rectScope, highlight, (ItemCircle)item, style);
                                             break;
                                         }
                                     case ITEMTYPE.GM_Text:
                                         {
                                             // GM_Text
-                                            DrawItem.DrawItemText(hDC, gp, rectWindow, rectScope, bTransparent, (ItemText)item2, style);
+                                            DrawItem.DrawItemText(hDC, drawFigure, rectWindow, rectScope, highlight, (ItemText)item, style);
                                             break;
                                         }
                                 }
@@ -181,16 +181,16 @@ namespace FormatChecker
                     }
                 }
 
-                // pickItems is local, so clearing it only frees the references early.
-                pickItems.Clear();
+                // stockHighlightItems is local, so clearing it only frees the references early.
+                stockHighlightItems.Clear();
             }
 
             // 描画クリッピング削除
             GDI32.SelectClipRgn(hDC, IntPtr.Zero);
-            if (hHrgn != IntPtr.Zero)
+            if (hRgn != IntPtr.Zero)
             {
-                GDI32.DeleteObject(hHrgn);
-                hHrgn = IntPtr.Zero;
+                GDI32.DeleteObject(hRgn);
+                hRgn = IntPtr.Zero;
             }
 
             return retCode;
@@ -209,9 +209,9 @@ namespace FormatChecker
 
             foreach (Overlay ov in overlays)
             {
-                foreach (CF2KDataset docs in ov.MapDocument)
+                foreach (CF2KDataset dataset in ov.MapDocument)
                 {
-                    if (docs == item.Dataset)
+                    if (dataset == item.Dataset)
                         return ov.DrawStyle;
                 }
             }

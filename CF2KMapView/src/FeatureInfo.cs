@@ -246,15 +246,15 @@ namespace FormatChecker
             double offsetX = System.Convert.ToDouble(items[10]);
             double offsetY = System.Convert.ToDouble(items[11]);
 
-            int limiMin = System.Convert.ToInt32(items[12]);
-            int limiMax = System.Convert.ToInt32(items[13]);
+            int limitMin = System.Convert.ToInt32(items[12]);
+            int limitMax = System.Convert.ToInt32(items[13]);
 
             return new FeatureInfo(
                 orderNo, name,
                 visible, selectable,
                 penName, brushName, shapeName, shapeSize,
                 fontName, textHeight, offsetX, offsetY,
-                limiMin, limiMax
+                limitMin, limitMax
             );
         }
     }

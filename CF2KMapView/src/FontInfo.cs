@@ -146,7 +146,7 @@ namespace FormatChecker
             // Seven fields are needed: name, Windows font name, text base, then the italic, bold,
             // underline and strikeout flags. For example, "F1,FontA,0,0,1,0,0" is bold only. Extra
             // fields are ignored.
-            if (7 > items.Length)
+            if (DEF_PROPERTIES_COUNT_FONT > items.Length)
             {
                 throw new System.FormatException("定義が不足しています。[" + line + "]");
             }
@@ -155,7 +155,7 @@ namespace FormatChecker
             {
                 throw new System.FormatException("名称は必ず１文字以上で定義してください。[" + name + "]");
             }
-            string WindowsFontName = items[1];
+            string windowsFontName = items[1];
             // Any integer is cast to TEXTBASE without a range check.
             TEXTBASE textBase = (TEXTBASE)System.Convert.ToInt32(items[2]);
 
@@ -165,7 +165,7 @@ namespace FormatChecker
             bool underline = System.Convert.ToInt32(items[5]) != 0;
             bool strikeout = System.Convert.ToInt32(items[6]) != 0;
 
-            return new FontInfo(name, WindowsFontName, textBase, italic, bold, underline, strikeout);
+            return new FontInfo(name, windowsFontName, textBase, italic, bold, underline, strikeout);
         }
     }
 }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace FormatChecker
 {
-    // .Net Famewrkからは呼び出せない「gdi32.dll」の関数を定義
+    // .NET Frameworkからは呼び出せない「gdi32.dll」の関数を定義
     static class GDI32
     {
         [DllImport("gdi32.dll")]

@@ -95,7 +95,7 @@ namespace FormatChecker
                 angle, 
                 fontName, 
                 textSize, 
-                new TEXTBASE?(textBase), 
+                textBase, 
                 offsetX, 
                 offsetY, 
                 text, 

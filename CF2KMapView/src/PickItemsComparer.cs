@@ -35,12 +35,12 @@ namespace FormatChecker
 		public virtual int Compare(PickItemInfo x, PickItemInfo y)
 		{
 			// 画面表示時のアイテム優先順位の判定
-			int compIP1 = GetItemTypePriority(x.Item.ItemType);
-			int compIP2 = GetItemTypePriority(y.Item.ItemType);
-			if (compIP1 != compIP2)
+			int priorityX = GetItemTypePriority(x.Item.ItemType);
+			int priorityY = GetItemTypePriority(y.Item.ItemType);
+			if (priorityX != priorityY)
 			{
 				// Values are 1 to 3, so the difference cannot overflow.
-				return compIP1 - compIP2;
+				return priorityX - priorityY;
 
 			}
 

@@ -192,8 +192,8 @@ namespace FormatChecker
 
 			if (other is Rect2D)
 			{
-				Rect2D xy = (Rect2D)other;
-				return this.MinX == xy.MinX && this.MinY == xy.MinY && this.MaxX == xy.MaxX && this.MaxY == xy.MaxY;
+				Rect2D rect = (Rect2D)other;
+				return this.MinX == rect.MinX && this.MinY == rect.MinY && this.MaxX == rect.MaxX && this.MaxY == rect.MaxY;
 			}
 			return false;
 		}

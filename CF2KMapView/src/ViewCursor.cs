@@ -74,21 +74,21 @@ namespace FormatChecker
 			string tag = (string)cursor.Tag;
 
 			// サイズの指定が変更された場合のみ再度設定する。
-			string size = string.Format("{0}_{1}_{2}", ViewCursor.CROSS_HAIR_CURSOR_TAG_NAME, nSize, nBoxSize);
+			string newTag = string.Format("{0}_{1}_{2}", ViewCursor.CROSS_HAIR_CURSOR_TAG_NAME, nSize, nBoxSize);
 			// The tag encodes both sizes, for example "CROSS_HAIR_CURSOR_40_12". An unchanged tag
 			// means the existing cursor already fits, so no new icon is created.
-			if (tag == size)
+			if (tag == newTag)
 			{
 				return;
 			}
 
 			// 十字線カーソルを作成
-			Cursor tmp = ViewCursor.CreateCrossHairCursor(nSize, nBoxSize);
+			Cursor newCursor = ViewCursor.CreateCrossHairCursor(nSize, nBoxSize);
 			// The tag marks this cursor as created here, so a later swap will destroy it.
-			tmp.Tag = size;
+			newCursor.Tag = newTag;
 
 			// カーソルをセット
-			control.Cursor = tmp;
+			control.Cursor = newCursor;
 
 			// 古いリソースは開放する
 			if ((tag != null) && tag.Contains(ViewCursor.CROSS_HAIR_CURSOR_TAG_NAME))
@@ -218,11 +218,10 @@ namespace FormatChecker
 		/// <param name="ctrl">対象コントロール</param>
 		public static void PostMouseMoveEvent(UserControl ctrl)
 		{
-			uint wmMsgFilterMin = WM_MOUSEMOVE;
 			MSG msg;
-			// A remove flag of 0 only peeks. A WM_MOUSEMOVE already queued is left alone, and no
+			// PM_NOREMOVE only peeks. A WM_MOUSEMOVE already queued is left alone, and no
 			// second one is added.
-			bool bHasMessage = User32.PeekMessage(out msg, ctrl.Handle, wmMsgFilterMin, wmMsgFilterMin, 0);
+			bool bHasMessage = User32.PeekMessage(out msg, ctrl.Handle, WM_MOUSEMOVE, WM_MOUSEMOVE, User32.PM_NOREMOVE);
 			if (!bHasMessage)
 			{
 				Point ptMouse = ctrl.PointToClient(Control.MousePosition);
@@ -230,11 +229,10 @@ namespace FormatChecker
 				// never fires for an outside position.
 				if (ctrl.ClientRectangle.Contains(ptMouse))
 				{
-					IntPtr hWnd = ctrl.Handle;
 					uint flag = ViewCursor.ConvertMouseButtonsToWin32API(Control.MouseButtons);
 					// MAKELONG packs X into the low word and Y into the high word, the lParam
 					// layout of WM_MOUSEMOVE.
-					User32.PostMessage(hWnd, WM_MOUSEMOVE, flag, User32.MAKELONG(ptMouse.X, ptMouse.Y));
+					User32.PostMessage(ctrl.Handle, WM_MOUSEMOVE, flag, User32.MAKELONG(ptMouse.X, ptMouse.Y));
 				}
 			}
 		}
@@ -250,15 +248,15 @@ namespace FormatChecker
 			switch (button)
 			{
 				case MouseButtons.Left:
-					return 0x0001;
+					return User32.MK_LBUTTON;
 				case MouseButtons.Right:
-					return 0x002;
+					return User32.MK_RBUTTON;
 				case MouseButtons.Middle:
-					return 0x0010;
+					return User32.MK_MBUTTON;
 				case MouseButtons.XButton1:
-					return 0x0020;
+					return User32.MK_XBUTTON1;
 				case MouseButtons.XButton2:
-					return 0x0040;
+					return User32.MK_XBUTTON2;
 				default:
 					return 0;
 			}

@@ -117,19 +117,19 @@ namespace FormatChecker
 		/// <param name="p3">始点２</param>
 		/// <param name="p4">終点２</param>
 		/// <returns>交差ならTRUE</returns>
-		public static bool IsIntersectinLine(XY p1, XY p2, XY p3, XY p4)
+		public static bool IsIntersectLine(XY p1, XY p2, XY p3, XY p4)
 		{
 			// 外積(Cross product)を求める関数
-			double funcExteriorProduct (XY e, XY g, XY n)
+			double CrossProduct (XY e, XY g, XY n)
 			{
 				// Sign tells which side of line e-g point n lies on; zero means collinear.
 				return (g.X - e.X) * (n.Y - e.Y) - (g.Y - e.Y) * (n.X - e.X);
 			}
 
-			double a = funcExteriorProduct(p1, p2, p3);
-			double b = funcExteriorProduct(p1, p2, p4);
-			double c = funcExteriorProduct(p3, p4, p1);
-			double d = funcExteriorProduct(p3, p4, p2);
+			double a = CrossProduct(p1, p2, p3);
+			double b = CrossProduct(p1, p2, p4);
+			double c = CrossProduct(p3, p4, p1);
+			double d = CrossProduct(p3, p4, p2);
 
 			// 外積の符号が互いに異なる→交差している
 			if (a * b < 0 && c * d < 0)

@@ -119,9 +119,9 @@ namespace FormatChecker.Tests
             Assert.Equal(12.0, fx);
 
             var square = Points(0, 0, 0, 10, 10, 10, 10, 0);
-            Assert.True(CF2KMath.IsXYInPolyon(new XY(10, 5), square));
-            Assert.True(CF2KMath.IsXYInPolyon(new XY(5, 5), square));
-            Assert.False(CF2KMath.IsXYInPolyon(new XY(15, 5), square));
+            Assert.True(CF2KMath.IsXYInPolygon(new XY(10, 5), square));
+            Assert.True(CF2KMath.IsXYInPolygon(new XY(5, 5), square));
+            Assert.False(CF2KMath.IsXYInPolygon(new XY(15, 5), square));
 
             Assert.False(CF2KMath.IsIntersectPolygonByPolygon(square, Points(20, 20, 20, 30, 30, 30)));
             Assert.True(CF2KMath.IsIntersectPolygonByPolygon(square, Points(5, 5, 5, 15, 15, 15, 15, 5)));
@@ -150,7 +150,7 @@ namespace FormatChecker.Tests
             var OBJ_PEN = (DeviceContextObjectType)1;
             IntPtr pen = GDI32.GetCurrentObject(hdc, OBJ_PEN);
             using (var drawFigure = new DrawFigure(1, 96))
-                DrawItem.DrawtemLine(hdc, drawFigure, view.ClientRectangle, view.Scope, false,
+                DrawItem.DrawItemLine(hdc, drawFigure, view.ClientRectangle, view.Scope, false,
                     new ItemLine(6, "線", null, Points(30, 30, 30.01, 30)), style);
             Assert.Equal(pen, GDI32.GetCurrentObject(hdc, OBJ_PEN));
             User32.ReleaseDC(view.Handle, hdc);
