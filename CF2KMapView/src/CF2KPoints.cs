@@ -220,17 +220,17 @@ namespace FormatChecker
         public void Add(XY xy)
         {
             //点列群の個数
-            int partCount = Parts.Count - 1;
+            int lastPartIndex = Parts.Count - 1;
             // Points always go to the last part; the first part is created on demand when none
             // exists.
             if (Parts.Count < 1)
             {
                 //点列群が 1つも未登録なら、0番目に追加
                 Parts.Add(new List<XY>());
-                partCount = 0;
+                lastPartIndex = 0;
             }
 
-            Parts[partCount].Add(xy);
+            Parts[lastPartIndex].Add(xy);
 
             // Any change clears the cache so the next Count or index rebuilds the flattened array.
             ClearCacheXYs();
@@ -430,8 +430,8 @@ namespace FormatChecker
             {
                 if (index < nCountAll + part.Count)
                 {
-                    int nIndexInthePart = index - nCountAll;
-                    part.RemoveAt(nIndexInthePart);
+                    int nIndexInThePart = index - nCountAll;
+                    part.RemoveAt(nIndexInThePart);
                     // An emptied part is removed so PartsCount never counts a part with no points.
                     if (part.Count < 1)
                     {

@@ -149,7 +149,7 @@ namespace FormatChecker
 
 
         /// <summary>
-        /// 指定したコントロールforの描画のクローンを作成
+        /// 指定したコントロールの描画のクローンを作成
         /// 
         /// 対象のコントロールの Visible が true
         /// かつ、ClientSize が Empty でないこと 

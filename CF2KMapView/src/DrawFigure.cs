@@ -28,7 +28,7 @@ namespace FormatChecker
         /// <summary>
         /// ペン情報のテーブルです。
         /// </summary>
-        private Dictionary<String, StockPenInfo> m_dictStokPenInfos
+        private Dictionary<String, StockPenInfo> m_dictStockPenInfos
             = new Dictionary<string, StockPenInfo>();
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace FormatChecker
         /// <summary>
         /// インスタンスを初期化します。
         /// </summary>
-        /// <param name="iTechnology">書式番号</param>
+        /// <param name="iTechnology">デバイスの技術種別(TECHNOLOGY)</param>
         /// <param name="fDPI">dot per inch を取得または設定します。</param>
         public DrawFigure(int iTechnology, float fDPI)
         {
@@ -195,7 +195,6 @@ namespace FormatChecker
 
             // In LOGBRUSH, lbStyle 1 is BS_NULL (hollow). A hollow brush is never drawn through
             // the two-pass path.
-            uint lStyle = ptLogBrush.lbStyle; //LOGBRUSH の先頭要素取得して Union の指示に変更する
 
             var x = centerX - radius;
             var y = centerY - radius;
@@ -204,7 +203,7 @@ namespace FormatChecker
             var x2 = centerX + radius + 1;
             var y2 = centerY + radius + 1;
             //塗りつぶし（中）
-            if ((lStyle != 1) && bTransparent)
+            if ((ptLogBrush.lbStyle != 1) && bTransparent)
             {
                 // Two-pass drawing for a semi-transparent brush. The first pass fills with no
                 // outline, and the second pass draws only the outline with a hollow brush.
@@ -338,7 +337,7 @@ namespace FormatChecker
         }
 
         /// <summary>
-        /// デバイスコンテキストに複数の複数の折れ線グラフを一括描画します。
+        /// デバイスコンテキストに複数の折れ線グラフを一括描画します。
         /// </summary>
         /// <param name="hDC">デバイスコンテキスト</param>
         /// <param name="penName">ペン名</param>
@@ -490,7 +489,7 @@ namespace FormatChecker
         /// Returns true only when the string has no half-width character. An empty string also
         /// returns true. A surrogate pair is skipped as a unit, so it never counts as half-width.
         /// </summary>
-        private static Boolean IsDBCSLeadByte(String tstring)
+        private static Boolean IsFullWidth(String tstring)
         {
             if (tstring == null) { throw new ArgumentNullException("tstring"); }
 
@@ -521,7 +520,7 @@ namespace FormatChecker
             // 0020~007E    LATIN CAPITAL LETTER A 等    (半角アルファベットなど)
             // FF61~FFDC    HALFWIDTH IDEOGRAPHIC FULL STOP 等 (半角カタカナ・半角ハングルなど)
             // FFE8~FFEE    HALFWIDTH FORMS LIGHT VERTICAL 等 (BOX DRAWING LIGHT VERTICAL など)
-            Int32 Code = (Int32)c;
+            Int32 Code = c;
             if (Code >= 0x20 && Code <= 0x7E)    // Ascii
             {
                 return true;
@@ -555,7 +554,7 @@ namespace FormatChecker
                 // An element made of more than one char always counts as 2.
                 if (tchar.Length > 1) // C ALT+0178 la also half length
                     ret++;
-                else if (IsDBCSLeadByte(tchar))
+                else if (IsFullWidth(tchar))
                     ret++;
             }
             return ret;
@@ -649,7 +648,7 @@ namespace FormatChecker
             // フォントを選択
             IntPtr hOldFont = GDI32.SelectObject(hDC, hFont);
             // 透過モードを変更
-            Int32 p = GDI32.SetBkMode(hDC, (int)BkMode.TRANSPARENT);
+            Int32 oldBkMode = GDI32.SetBkMode(hDC, (int)BkMode.TRANSPARENT);
 
             // 初期描画位置を求める
             Int32 x = ppiTextRect[1].X;
@@ -666,12 +665,12 @@ namespace FormatChecker
 
             // This is the step from one line to the next. For example, with 3 lines and [0].Y -
             // [1].Y = 60, each line moves 20 down.
-            Double xxx = (ppiTextRect[0].X - ppiTextRect[1].X) / (Double)tstrs.Length;
-            Double yyy = (ppiTextRect[0].Y - ppiTextRect[1].Y) / (Double)tstrs.Length;
+            Double lineStepX = (ppiTextRect[0].X - ppiTextRect[1].X) / (Double)tstrs.Length;
+            Double lineStepY = (ppiTextRect[0].Y - ppiTextRect[1].Y) / (Double)tstrs.Length;
             // This is the width of one cell along the text direction. For example, a longest line
             // of 10 cells over a box 200 wide gives 20 per cell.
-            Double xx = (ppiTextRect[3].X - ppiTextRect[0].X) / (Double)max;
-            Double yy = (ppiTextRect[3].Y - ppiTextRect[0].Y) / (Double)max;
+            Double cellStepX = (ppiTextRect[3].X - ppiTextRect[0].X) / (Double)max;
+            Double cellStepY = (ppiTextRect[3].Y - ppiTextRect[0].Y) / (Double)max;
 
             for (Int32 i = 0; i < tstrs.Length; i++)
             {
@@ -698,8 +697,8 @@ namespace FormatChecker
                             {
                                 // Centre alignment shifts by half the missing width. For example,
                                 // 4 missing cells × 20 × 0.5 gives 40.
-                                REF_X += ViewMath.Floor(xx * leftDiff * 0.5);
-                                REF_Y += ViewMath.Floor(yy * leftDiff * 0.5);
+                                REF_X += ViewMath.Floor(cellStepX * leftDiff * 0.5);
+                                REF_Y += ViewMath.Floor(cellStepY * leftDiff * 0.5);
                             }
                             break;
 
@@ -708,8 +707,8 @@ namespace FormatChecker
                         case TEXTBASE.右上:
                             {
                                 // Right alignment shifts by the full missing width.
-                                REF_X += ViewMath.Floor(xx * leftDiff);
-                                REF_Y += ViewMath.Floor(yy * leftDiff);
+                                REF_X += ViewMath.Floor(cellStepX * leftDiff);
+                                REF_Y += ViewMath.Floor(cellStepY * leftDiff);
                             }
                             break;
 
@@ -727,12 +726,12 @@ namespace FormatChecker
 
                 // Each line start is floored again, so rounding errors can build up slightly over
                 // many lines.
-                x = ViewMath.Floor(x + xxx);
-                y = ViewMath.Floor(y + yyy);
+                x = ViewMath.Floor(x + lineStepX);
+                y = ViewMath.Floor(y + lineStepY);
             }
 
             // 透過モードをもとに戻す
-            GDI32.SetBkMode(hDC, p);
+            GDI32.SetBkMode(hDC, oldBkMode);
 
             // PENを破棄
             GDI32.SelectObject(hDC, hOldPen);
@@ -768,7 +767,7 @@ namespace FormatChecker
             StockPenInfo tstockPenInfo;
             // The first pen created under a name wins. A later call with the same name but
             // different style, width or colour is silently ignored.
-            if (m_dictStokPenInfos.TryGetValue(penName, out tstockPenInfo))
+            if (m_dictStockPenInfos.TryGetValue(penName, out tstockPenInfo))
             {
                 return;
             }
@@ -931,12 +930,12 @@ namespace FormatChecker
             //ペン情報テーブルに追加
             tstockPenInfo = new StockPenInfo();
             tstockPenInfo.lopnColor = tcolor;        //ペン・カラー
-            tstockPenInfo.lopnStyle = (PENTYPE)t_penType;    //ペン・スタイル
+            tstockPenInfo.lopnStyle = penType;    //ペン・スタイル
             // The stored width is the clamped width before the zero-to-one change. GetPen and
             // GetCreatedPenWidth therefore can return 0.
             tstockPenInfo.lopnWidth = penWidth;          //ペンの幅
             tstockPenInfo.hPen = hPen;                    //ペン情報
-            m_dictStokPenInfos.Add(penName, tstockPenInfo);
+            m_dictStockPenInfos.Add(penName, tstockPenInfo);
         }
 
         /// <summary>
@@ -961,7 +960,7 @@ namespace FormatChecker
             StockPenInfo tstockPenInfo;
             // An unknown name falls back to the stock black pen with colour 0, width 0 and a solid
             // style. Callers get no error.
-            if (m_dictStokPenInfos.TryGetValue(penName, out tstockPenInfo))
+            if (m_dictStockPenInfos.TryGetValue(penName, out tstockPenInfo))
             {
                 retPen = tstockPenInfo.hPen;
 
@@ -991,7 +990,7 @@ namespace FormatChecker
 
             // ペン情報テーブルを検索
             StockPenInfo tstockPenInfo;
-            if (m_dictStokPenInfos.TryGetValue(penName, out tstockPenInfo))
+            if (m_dictStockPenInfos.TryGetValue(penName, out tstockPenInfo))
             {
                 return tstockPenInfo.lopnWidth;
             }
@@ -1009,19 +1008,19 @@ namespace FormatChecker
             // 使用中の可能性ある現在ペンを標準ペンに置き換え
             if (hDC != IntPtr.Zero)
             {
-                IntPtr hOldPen = GDI32.GetStockObject((int)StockObject.NULL_PEN);
-                GDI32.SelectObject(hDC, hOldPen);
+                IntPtr hNullPen = GDI32.GetStockObject((int)StockObject.NULL_PEN);
+                GDI32.SelectObject(hDC, hNullPen);
             }
 
             //ペン情報テーブルを解放
-            foreach (var tstockPenInfo in m_dictStokPenInfos.Values)
+            foreach (var tstockPenInfo in m_dictStockPenInfos.Values)
             {
                 // The stock black pen is never deleted.
                 if (tstockPenInfo.hPen != m_hDefaultPen)
                     GDI32.DeleteObject(tstockPenInfo.hPen);
             }
 
-            m_dictStokPenInfos.Clear();
+            m_dictStockPenInfos.Clear();
         }
         #endregion
 
@@ -1129,8 +1128,8 @@ namespace FormatChecker
             // 使用中の可能性ある現在ブラシを標準ブラシに置き換え
             if (hDC != IntPtr.Zero)
             {
-                IntPtr hOldBrush = GDI32.GetStockObject((int)StockObject.NULL_BRUSH);
-                GDI32.SelectObject(hDC, hOldBrush);
+                IntPtr hNullBrush = GDI32.GetStockObject((int)StockObject.NULL_BRUSH);
+                GDI32.SelectObject(hDC, hNullBrush);
             }
 
             //ブラシ情報テーブルを解放
@@ -1268,8 +1267,8 @@ namespace FormatChecker
             // 使用中の可能性ある現在フォントを標準フォントに置き換え
             if (hDC != IntPtr.Zero)
             {
-                IntPtr hOldFont = GDI32.GetStockObject((int)StockObject.SYSTEM_FONT);
-                GDI32.SelectObject(hDC, hOldFont);
+                IntPtr hSystemFont = GDI32.GetStockObject((int)StockObject.SYSTEM_FONT);
+                GDI32.SelectObject(hDC, hSystemFont);
             }
 
             //フォント情報テーブルを解放
@@ -1434,26 +1433,26 @@ namespace FormatChecker
         public static Boolean IsPeekMessage(IntPtr hWnd)
         {
             // WM_PAINT が処理待ちになっているか確認
-            uint wRemoveMsg = (uint)WindowMessage.WM_PAINT;
+            uint msgFilter = (uint)WindowMessage.WM_PAINT;
             // PM_NOREMOVE leaves every message queued, so this only checks and never takes input
             // away from the window.
             if (User32.PeekMessage(
                 out MSG ptMsg,
                 hWnd,
-                wRemoveMsg,
-                wRemoveMsg,
+                msgFilter,
+                msgFilter,
                 (uint)PM.PM_NOREMOVE))
             {
                 return true;
             }
 
             // キーボードオーバーランに陥るため、キー入力のWM_KEYDOWNが処理待ちになっているか確認
-            wRemoveMsg = (uint)WindowMessage.WM_KEYDOWN;
+            msgFilter = (uint)WindowMessage.WM_KEYDOWN;
             if (User32.PeekMessage(
                 out ptMsg,
                 hWnd,
-                wRemoveMsg,
-                wRemoveMsg,
+                msgFilter,
+                msgFilter,
                 (uint)PM.PM_NOREMOVE))
             {
                 uint lCode = (uint)ptMsg.wParam;
@@ -1467,12 +1466,12 @@ namespace FormatChecker
             }
 
             // Any pending wheel message counts, whatever its delta.
-            wRemoveMsg = (uint)WindowMessage.WM_MOUSEWHEEL;
+            msgFilter = (uint)WindowMessage.WM_MOUSEWHEEL;
             if (User32.PeekMessage(
                 out ptMsg,
                 hWnd,
-                wRemoveMsg,
-                wRemoveMsg,
+                msgFilter,
+                msgFilter,
                 (uint)PM.PM_NOREMOVE))
             {
                 return true;

@@ -10,7 +10,7 @@ namespace FormatChecker
     internal class DrawRubber
     {
         /// <summary>ラバー描画時のラスタオペレーションモード。</summary>
-        private const int INPUT_CROSS_SIZE = 10;
+        private const int RUBBER_ROP2_MODE = 10;
         /// <summary>ラバーとして描画する座標</summary>
         private List<Point> m_piRubberPoint;
         /// <summary>ラバーとして描画する線分</summary>
@@ -38,8 +38,7 @@ namespace FormatChecker
             {
                 this.m_piRubberLine = new List<RubberLine>();
             }
-            RubberLine rubberLine = new RubberLine(new POINT(iXs, iYs), new POINT(iXe, iYe));
-            this.m_piRubberLine.Add(rubberLine);
+            this.m_piRubberLine.Add(new RubberLine(new POINT(iXs, iYs), new POINT(iXe, iYe)));
         }
         /// <summary>
         /// Throws if no point has been added yet, because the list stays null until the first
@@ -72,7 +71,7 @@ namespace FormatChecker
         {
             // The ERASE_ALL and UPDATE_ALL paths remove figures by drawing them a second time
             // under the raster mode set here. The previous mode is put back before returning.
-            int ropOld = GDI32.SetROP2(hDC, INPUT_CROSS_SIZE);
+            int ropOld = GDI32.SetROP2(hDC, RUBBER_ROP2_MODE);
 
             int countSamePoint = 0;
             int countSameLine = 0;
@@ -83,10 +82,10 @@ namespace FormatChecker
                 this.GetSabunRubberCount(out countSamePoint, out countSameLine);
             }
 
-            int ipHorzRes = GDI32.GetDeviceCaps(hDC, 2);
-            float farPixperMilli = GDI32.GetDeviceCaps(hDC, 88);
+            int iTechnology = GDI32.GetDeviceCaps(hDC, 2);
+            float fDPI = GDI32.GetDeviceCaps(hDC, 88);
 
-            using (DrawFigure drawFigure = new DrawFigure(ipHorzRes, farPixperMilli))
+            using (DrawFigure drawFigure = new DrawFigure(iTechnology, fDPI))
             {
                 //座標を描画
                 if (null != this.m_piRubberPoint)

@@ -25,7 +25,7 @@ namespace FormatChecker
             // A block starts at a line beginning with '[' and takes every following line up to the
             // next '[' or '<' line or the end of the input. Load passes lines that are already
             // trimmed, with comments removed.
-            var list = new Dictionary<string, string[]>();
+            var shapeLines = new Dictionary<string, string[]>();
             string currentName = null;
 
             for (int i = 0; i < lines.Length; i++)
@@ -41,7 +41,7 @@ namespace FormatChecker
                         throw new System.FormatException("Shapeの名称が空です。１文字以上の名称を記述してください。[" + lines[i] + "]");
                     }
 
-                    List<string> nestLines = new List<string>();
+                    List<string> bodyLines = new List<string>();
                     for (int j = i + 1; j < lines.Length; j++)
                     {
                         line = lines[j];
@@ -49,12 +49,12 @@ namespace FormatChecker
                         {
                             // A repeated shape name makes Dictionary.Add throw ArgumentException.
                             // A block with no body lines is stored with an empty array.
-                            list.Add(currentName, nestLines.ToArray());
+                            shapeLines.Add(currentName, bodyLines.ToArray());
                             break;
                         }
                         else
                         {
-                            nestLines.Add(line);
+                            bodyLines.Add(line);
                             // This moves the outer index past the body lines so they are not
                             // scanned again as block starts.
                             i++;
@@ -63,13 +63,13 @@ namespace FormatChecker
                             // and is not stored.
                             if (j == (lines.Length - 1))
                             {
-                                list.Add(currentName, nestLines.ToArray());
+                                shapeLines.Add(currentName, bodyLines.ToArray());
                             }
                         }
                     }
                 }
             }
-            return list;
+            return shapeLines;
         }
 
         /// <summary>

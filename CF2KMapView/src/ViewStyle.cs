@@ -40,9 +40,9 @@ namespace FormatChecker
         /// <param name="rectScope">対象領域（ワールド）</param>
         /// <param name="style">適用スタイル</param>
         /// <param name="penName">ペン名称</param>
-        /// <param name="enmHighlightMode">強調モードフラグ</param>
+        /// <param name="highlight">強調モードフラグ</param>
         /// <returns></returns>
-        public static string CreatePen(IntPtr hDC, DrawFigure drawFigure, Rectangle rectWindow, Rect2D rectScope, CF2KStyle style, string penName, bool enmHighlightMode)
+        public static string CreatePen(IntPtr hDC, DrawFigure drawFigure, Rectangle rectWindow, Rect2D rectScope, CF2KStyle style, string penName, bool highlight)
         {
             if (hDC == IntPtr.Zero)
             {
@@ -70,7 +70,7 @@ namespace FormatChecker
             width = info.Width;
             color = info.Color;
             // 強調
-            if (enmHighlightMode)
+            if (highlight)
             {
                 // The name is swapped for a highlight name so that the highlighted pen is
                 // registered beside the normal one instead of replacing it; the system default pen
@@ -89,7 +89,7 @@ namespace FormatChecker
                 penWidthDevice = ViewMath.WorldLengthToWindow(rectWindow, rectScope, width);
             }
             // 強調幅を適用
-            if (enmHighlightMode &&
+            if (highlight &&
                 penWidthDevice < DrawFigure.HighlightPenWidth)
             {
                 // A highlight pen is at least HighlightPenWidth pixels wide. For example, a 1 px
@@ -111,9 +111,9 @@ namespace FormatChecker
         /// <param name="drawFigure">描画器</param>
         /// <param name="style">適用スタイル</param>
         /// <param name="brushName">ブラシ名称</param>
-        /// <param name="enmHighlightMode">強調モードフラグ</param>
+        /// <param name="highlight">強調モードフラグ</param>
         /// <returns></returns>
-        public static string CreateBrush(IntPtr hDC, DrawFigure drawFigure, CF2KStyle style, string brushName, bool enmHighlightMode)
+        public static string CreateBrush(IntPtr hDC, DrawFigure drawFigure, CF2KStyle style, string brushName, bool highlight)
         {
             if (hDC == IntPtr.Zero)
             {
@@ -137,9 +137,9 @@ namespace FormatChecker
             HATCHTYPE hatchType = info.HatchType;
             // A transparent brush gets alpha 128, which is half opacity. Any other brush gets
             // alpha 255, which is opaque.
-            Color color = Color.FromArgb((info.Transparent == true) ? (int)128 : (int)255, info.Color);
+            Color color = Color.FromArgb((info.Transparent == true) ? 128 : 255, info.Color);
             // 強調
-            if (enmHighlightMode)
+            if (highlight)
             {
                 brushName = CreateHighlightBrushName(brushName);
                 // Highlight mode drops the style's fill, hatch and colour and always paints a
@@ -238,11 +238,11 @@ namespace FormatChecker
             string feature = item.Feature;
             if (string.IsNullOrEmpty(feature) == false)
             {
-                FeatureInfo fileinfo = style.GetFeatureInfo(feature);
-                if (fileinfo != null &&
-                    string.IsNullOrEmpty(fileinfo.PenName) == false)
+                FeatureInfo featureInfo = style.GetFeatureInfo(feature);
+                if (featureInfo != null &&
+                    string.IsNullOrEmpty(featureInfo.PenName) == false)
                 {
-                    return fileinfo.PenName;
+                    return featureInfo.PenName;
                 }
             }
             // システムデフォルト
@@ -274,11 +274,11 @@ namespace FormatChecker
             string feature = item.Feature;
             if (string.IsNullOrEmpty(feature) == false)
             {
-                FeatureInfo fileinfo = style.GetFeatureInfo(feature);
-                if (fileinfo != null &&
-                    string.IsNullOrEmpty(fileinfo.BrushName) == false)
+                FeatureInfo featureInfo = style.GetFeatureInfo(feature);
+                if (featureInfo != null &&
+                    string.IsNullOrEmpty(featureInfo.BrushName) == false)
                 {
-                    return fileinfo.BrushName;
+                    return featureInfo.BrushName;
                 }
             }
             // システムデフォルト
@@ -310,11 +310,11 @@ namespace FormatChecker
             string feature = item.Feature;
             if (string.IsNullOrEmpty(feature) == false)
             {
-                FeatureInfo fileinfo = style.GetFeatureInfo(feature);
-                if (fileinfo != null &&
-                    string.IsNullOrEmpty(fileinfo.FontName) == false)
+                FeatureInfo featureInfo = style.GetFeatureInfo(feature);
+                if (featureInfo != null &&
+                    string.IsNullOrEmpty(featureInfo.FontName) == false)
                 {
-                    return fileinfo.FontName;
+                    return featureInfo.FontName;
                 }
             }
             // システムデフォルト
@@ -353,43 +353,43 @@ namespace FormatChecker
             double? offsetX = item.OffsetX;
             double? offsetY = item.OffsetY;
             // フォント属性取得
-            FontInfo fileInfo = null;
+            FontInfo fontInfo = null;
             string font = item.Font;
             if (string.IsNullOrEmpty(font) == false)
             {
-                fileInfo = style.GetFontInfo(font);
+                fontInfo = style.GetFontInfo(font);
             }
             // フィーチャ属性から補完
             string feature = item.Feature;
             // The feature is checked only for null, not for empty, unlike the name getters above.
             if (feature != null)
             {
-                FeatureInfo finf = style.GetFeatureInfo(feature);
-                if (finf != null)
+                FeatureInfo featureInfo = style.GetFeatureInfo(feature);
+                if (featureInfo != null)
                 {
                     // フォント
                     if (font == null)
                     {
-                        font = finf.FontName;
+                        font = featureInfo.FontName;
                     }
                     // テキスト情報
                     if (textSize == null)
                     {
-                        textSize = finf.TextHeight;
+                        textSize = featureInfo.TextHeight;
                     }
                     if (offsetX == null)
                     {
-                        offsetX = finf.OffsetX;
+                        offsetX = featureInfo.OffsetX;
                     }
                     if (offsetY == null)
                     {
-                        offsetY = finf.OffsetY;
+                        offsetY = featureInfo.OffsetY;
                     }
                     if (string.IsNullOrEmpty(font) == false)
                     {
                         // A font resolved here replaces any FontInfo looked up from the item's
                         // font earlier.
-                        fileInfo = style.GetFontInfo(font);
+                        fontInfo = style.GetFontInfo(font);
                     }
                 }
             }
@@ -405,9 +405,9 @@ namespace FormatChecker
             {
                 outOffsetY = (double)offsetY;
             }
-            if (fileInfo != null)
+            if (fontInfo != null)
             {
-                outFontInfo = fileInfo;
+                outFontInfo = fontInfo;
             }
         }
 
