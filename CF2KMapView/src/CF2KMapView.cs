@@ -288,8 +288,7 @@ namespace FormatChecker
                     rectItemsWindow.Intersect(rect);
                     // Example of the widening above: (10, 10) sized 100 x 50 becomes (-10, -10)
                     // sized 140 x 90 before clipping.
-                    Rectangle[] Vrect = { rectItemsWindow};
-                    this.RedrawInternal(Vrect);
+                    this.RedrawInternal(new[] { rectItemsWindow });
                 }
             }
             else
@@ -301,8 +300,7 @@ namespace FormatChecker
 
                 // The flag makes RedrawInternal ignore partial rectangles, so RedrawTimer draws
                 // the whole window.
-                const uint WM_PAINT = 0x000F;
-                User32.SendMessage(this.Handle, WM_PAINT, IntPtr.Zero, IntPtr.Zero);
+                User32.SendMessage(this.Handle, User32.WM_PAINT, IntPtr.Zero, IntPtr.Zero);
             }
         }
         #endregion
@@ -644,7 +642,6 @@ namespace FormatChecker
         {
             var control = (System.Windows.Forms.Control)sender;
             var clientRect = control.ClientRectangle;
-            Rect2D scope = this.m_rectScope;
 
             var eventArg = new ViewMouseEventArgs(e);
             double worldX;
@@ -895,16 +892,16 @@ namespace FormatChecker
                     return EVENTRESULT.CANCEL;
 
                 //スムーズ移動描画中
-                int windowOffsetX;
-                int windowOffsetY;
+                int downWindowX;
+                int downWindowY;
                 ViewMath.WorldXYToWindow(controlRect, this.m_rectScope,
-                    this.m_dSmoothDownX, this.m_dSmoothDownY, out windowOffsetX, out windowOffsetY);
+                    this.m_dSmoothDownX, this.m_dSmoothDownY, out downWindowX, out downWindowY);
 
                 //マウスの座標からの移動量を計算
-                int offsetX = e.X - windowOffsetX;
+                int offsetX = e.X - downWindowX;
                 // Example: pressed at window (100, 80) and now at (130, 70), the captured image is
                 // drawn shifted by (30, -10).
-                int offsetY = e.Y - windowOffsetY;
+                int offsetY = e.Y - downWindowY;
 
                 if (this.m_captureBitmap != null)
                     DrawBitmap.BitmapToWindow(mapView, this.m_captureBitmap, offsetX, offsetY);
@@ -916,14 +913,14 @@ namespace FormatChecker
 
                 mapView.Capture = false;
 
-                int windowOffsetX;
-                int windowOffsetY;
+                int downWindowX;
+                int downWindowY;
                 ViewMath.WorldXYToWindow(controlRect, this.m_rectScope,
-                    this.m_dSmoothDownX, this.m_dSmoothDownY, out windowOffsetX, out windowOffsetY);
+                    this.m_dSmoothDownX, this.m_dSmoothDownY, out downWindowX, out downWindowY);
 
                 //マウスの座標からの移動量を計算
-                int offsetX = e.X - windowOffsetX;
-                int offsetY = e.Y - windowOffsetY;
+                int offsetX = e.X - downWindowX;
+                int offsetY = e.Y - downWindowY;
 
                 //移動量が非常に微小な場合は移動しない
                 if (Math.Abs(offsetX) <= 2 && Math.Abs(offsetY) <= 2)
@@ -1191,14 +1188,13 @@ namespace FormatChecker
                 float dpi = GDI32.GetDeviceCaps(hDc, LOGPIXELSX);
                 User32.ReleaseDC(hWnd, hDc);
 
-                double viewScale = value;
 
                 var clientRect = this.ClientRectangle;
 
                 Rect2D rectScopeOld = this.m_rectScope;
                 // The result is fitted to the scale limits, so the event reports the scale
                 // reached, which can differ from value. Nothing is redrawn here.
-                Rect2D rectScope = ViewMath.CalcViewScopeByScale(clientRect, rectScopeOld, dpi, this.ViewScaleMin, this.ViewScaleMax, viewScale);
+                Rect2D rectScope = ViewMath.CalcViewScopeByScale(clientRect, rectScopeOld, dpi, this.ViewScaleMin, this.ViewScaleMax, value);
                 double viewScaleNew = ViewMath.CalcViewScale(clientRect, rectScope, dpi);
 
                 this.m_rectScope = rectScope;
@@ -1330,7 +1326,7 @@ namespace FormatChecker
         {
             // A pending full redraw takes priority over partial rectangles. Zoom and Paint with an
             // empty clip pass null as well.
-            this.m_sabunWindows = this.m_bReqRedrawAll ? null : sabunWindows != null ? sabunWindows.ToArray() as Rectangle[] : null;
+            this.m_sabunWindows = this.m_bReqRedrawAll ? null : sabunWindows != null ? sabunWindows.ToArray() : null;
            
             this.m_returnCode = RETURNCODE.SUCCESS;
             // Zero marks the start of a new pass. RedrawTimer uses it to set the refresh flag and,
@@ -1492,7 +1488,7 @@ namespace FormatChecker
                     }
                     // This GetHdc is paired with the ReleaseHdc below. The HDC must be released
                     // before the Graphics is used again or disposed.
-                    IntPtr hGraph = hGraphics.GetHdc();
+                    IntPtr hDC = hGraphics.GetHdc();
 
                     Overlay[] array = this.Documents.ToArray();
                     // True only for the first slice of a pass, because RedrawInternal sets
@@ -1501,7 +1497,7 @@ namespace FormatChecker
                     DrawDataset.TryDrawItemCount = 0;
 
                     returnCode = DrawOverlay.DrawOverlays(
-                        this.Handle, hGraph, rect, scope, refresh, this.BackColor, sabunWindows, array, this.m_listHighlightItems);
+                        this.Handle, hDC, rect, scope, refresh, this.BackColor, sabunWindows, array, this.m_listHighlightItems);
                     hGraphics.ReleaseHdc();
 
                     memGraphics?.Dispose();
@@ -1721,7 +1717,7 @@ namespace FormatChecker
                                 {
                                     double circleX = data.VertexPoints[0].X;
                                     double circleY = data.VertexPoints[0].Y;
-                                    double circleRadius = (double)data.Radius.Value;
+                                    double circleRadius = data.Radius.Value;
 
                                     double length = CF2KMath.CalcDistance(dX, dY, circleX, circleY);
                                     if (length <= circleRadius)
@@ -1748,8 +1744,7 @@ namespace FormatChecker
             pickItemInfos.Sort(new PickItemsComparer());
 
             // 抽出したアイテムを返す
-            var itemArray = pickItemInfos.Select(info => info.Item).ToArray();
-            return itemArray;
+            return pickItemInfos.Select(info => info.Item).ToArray();
         }
 
         #endregion
@@ -1834,10 +1829,10 @@ namespace FormatChecker
                 double dViewScaleNew = ViewMath.CalcViewScale(rectWindow, rectAll, dpi);
 
                 // 全体表示時に左右や上下が際にくっついてしまうため若干の余白を掛ける
-                double dMargeLengthWorld = ViewMath.WindowLengthToWorld(rectWindow, rectAll, 20);
+                double dMarginLengthWorld = ViewMath.WindowLengthToWorld(rectWindow, rectAll, 20);
                 // The margin is 20 pixels on each side, expressed in world units of the fitted
                 // scope.
-                rectAll = rectAll.Expand(dMargeLengthWorld);
+                rectAll = rectAll.Expand(dMarginLengthWorld);
 
                 if (this.m_bReqRedrawAll == false && rectOldScope.Equals(rectAll, SCOPE_EPS) == true)
                     return;
@@ -1858,29 +1853,29 @@ namespace FormatChecker
                 double h = rectOldScope.MaxY - rectOldScope.MinY;
 
                 // まったく同じ比率の範囲
-                double oldViewScope = 1d / ViewMath.CalcViewScale(rectWindow, rectOldScope, dpi);
+                double oldViewScale = 1d / ViewMath.CalcViewScale(rectWindow, rectOldScope, dpi);
 
                 // Ctrlを押しながらの場合は縮尺倍率を緩やかに変化させる
                 double zoomVal = (System.Windows.Forms.Control.ModifierKeys & Keys.Control) == Keys.Control ? 1.1d : 2d;
 
                 {
-                    // oldViewScope is the reciprocal of the scale denominator, so 1:5000 gives
+                    // oldViewScale is the reciprocal of the scale denominator, so 1:5000 gives
                     // 0.0002, and a larger value means more zoomed in.
-                    double zoomX;
-                    double zoomY;
-                    bool max = (ZOOMMODE.Up == zoomMode);
+                    double newWidth;
+                    double newHeight;
+                    bool zoomIn = (ZOOMMODE.Up == zoomMode);
 
-                    zoomX = (max) ? w / zoomVal : w * zoomVal;
-                    zoomY = (max) ? h / zoomVal : h * zoomVal;
+                    newWidth = (zoomIn) ? w / zoomVal : w * zoomVal;
+                    newHeight = (zoomIn) ? h / zoomVal : h * zoomVal;
                     // Example: at 1:5000 a 2x zoom up halves the width and gives 0.0004, which is
                     // 1:2500.
-                    double viewScale = w / zoomX * oldViewScope;
+                    double viewScale = w / newWidth * oldViewScale;
 
-                    if (max)
+                    if (zoomIn)
                     {
                         // When the view is already beyond the ViewScaleMax limit, zooming up does
                         // nothing.
-                        if (oldViewScope > 1d / this.ViewScaleMax)
+                        if (oldViewScale > 1d / this.ViewScaleMax)
                             return;
 
                         // A step that overshoots is clamped to the limit and the extents are
@@ -1889,22 +1884,22 @@ namespace FormatChecker
                         if (viewScale > 1d / this.ViewScaleMax)
                         {
                             viewScale = 1d / this.ViewScaleMax;
-                            zoomX = w * oldViewScope / viewScale;
-                            zoomY = h * oldViewScope / viewScale;
+                            newWidth = w * oldViewScale / viewScale;
+                            newHeight = h * oldViewScale / viewScale;
                         }
                     }
 
                     if (ZOOMMODE.Down == zoomMode)
                     {
                         // This mirrors the zoom-up rule above, using ViewScaleMin.
-                        if (oldViewScope < 1d / this.ViewScaleMin)
+                        if (oldViewScale < 1d / this.ViewScaleMin)
                             return;
 
                         if (viewScale < 1d / this.ViewScaleMin)
                         {
                             viewScale = 1d / this.ViewScaleMin;
-                            zoomX = w * oldViewScope / viewScale;
-                            zoomY = h * oldViewScope / viewScale;
+                            newWidth = w * oldViewScale / viewScale;
+                            newHeight = h * oldViewScale / viewScale;
                         }
                     }
 
@@ -1925,14 +1920,14 @@ namespace FormatChecker
                     // point at the same window position. Example: X range 0..1000 with base 250
                     // gives 0.25. Zoomed to width 500, the new range is 125..625, and 250 is still
                     // a quarter of the way across.
-                    double LO_zoomX1 = (baseX - rectOldScope.MinX) / w;
-                    double LO_zoomY1 = (baseY - rectOldScope.MinY) / h;
+                    double baseRatioX = (baseX - rectOldScope.MinX) / w;
+                    double baseRatioY = (baseY - rectOldScope.MinY) / h;
 
                     var newRectScope = new Rect2D(
-                        baseX - LO_zoomX1 * zoomX,
-                        baseY - LO_zoomY1 * zoomY,
-                        baseX + (1d - LO_zoomX1) * zoomX,
-                        baseY + (1d - LO_zoomY1) * zoomY
+                        baseX - baseRatioX * newWidth,
+                        baseY - baseRatioY * newHeight,
+                        baseX + (1d - baseRatioX) * newWidth,
+                        baseY + (1d - baseRatioY) * newHeight
                     );
 
                     // The result is fitted again, so it can differ from the rectangle computed

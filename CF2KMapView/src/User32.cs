@@ -55,7 +55,7 @@ namespace FormatChecker
     static class User32
     {
         /// <summary>
-        /// Windowsメッセージ定義（ユーザー32.dll）
+        /// Windowsメッセージ定義（User32.dll）
         /// </summary>
         public const UInt32 WM_NULL = 0x0000;     // 何も行わないメッセージ(nop)
         public const UInt32 WM_CREATE = 0x0001;     // ウィンドウ生成時
@@ -113,7 +113,7 @@ namespace FormatChecker
         public const UInt32 UNICODE_NOCHAR = 0xFFFF;     // Unicode 文字の受信を調べる場合に使用する定数
 
         /// <summary>
-        /// DrawText関数の描画オプション（ユーザー32.dll）
+        /// DrawText関数の描画オプション（User32.dll）
         /// </summary>
         public const UInt32 DT_TOP = 0x00000000;  //矩形の上隅を基準にしてテキストの配置を行う。
         /// <summary>
@@ -139,7 +139,7 @@ namespace FormatChecker
         private const Int32 GWL_HINSTANCE = -6;
 
         /// <summary>
-        /// メッセージキューの状態（ユーザー32.dll）
+        /// メッセージキューの状態（User32.dll）
         /// </summary>
         public const UInt32 QS_KEY = 0x0001;   //   キーボードメッセージはキューにある。
         public const UInt32 QS_MOUSEMOVE = 0x0002;   //   キューに入っている WM_MOUSEMOVE メッセージ。
@@ -176,7 +176,7 @@ namespace FormatChecker
         public const UInt32 PM_QS_SENDMESSAGE = (QS_SENDMESSAGE << 16);
 
         /// <summary>
-        /// 仮想コード（ユーザー32.dll）
+        /// 仮想コード（User32.dll）
         /// </summary>
         public const UInt32 VK_CLEAR = 0x0C;   /*  CLEAR key  */
         public const UInt32 VK_RETURN = 0x0D;   /*  RETURN key  */
@@ -315,7 +315,7 @@ namespace FormatChecker
         public static extern bool PeekMessage(out MSG lpMsg, IntPtr hWnd, UInt32 wMsgFilterMin, UInt32 wMsgFilterMax, UInt32 wRemoveMsg);
 
         /// <summary>
-        /// メッセージディスパッチ（ユーザー32.dll）
+        /// メッセージディスパッチ（User32.dll）
         /// ・戻り値は返却メッセージ（WndProcの返却値）
         /// ・引数の詳細は[WMメッセージ定義]を参照
         /// </summary>
@@ -325,7 +325,7 @@ namespace FormatChecker
         public static extern IntPtr DispatchMessage(ref MSG lpmsg);
 
         /// <summary>
-        /// キーメッセージの翻訳（ユーザー32.dll）
+        /// キーメッセージの翻訳（User32.dll）
         /// ・戻り値はキーメッセージが翻訳され WM_CHAR や WM_DEADCHAR がキューに置かれた場合は true 。
         /// WM_KEYDOWN や WM_SYSKEYDOWN など翻訳できない場合、あるいはキーメッセージ が WM_CHAR や WM_DEADCHAR
         /// によってキューに置かれた場合は false 。
@@ -367,7 +367,7 @@ namespace FormatChecker
         public static extern int GetSystemMetrics(int nIndex);
 
         /// <summary>
-        /// メッセージ処理用（カーネル32.dll）
+        /// メッセージ処理用（Kernel32.dll）
         /// 現在のインスタンスのハンドルを取得
         /// ・引数： インスタンスハンドル、、、Nullを指定した場合の戻り値は、現在のインスタンスのハンドル
         /// </summary>

@@ -195,7 +195,7 @@ namespace FormatChecker
 		}
 
 		/// <summary>
-		/// ウインドウ系長さをワールド系長さに変換(if: Integer Folat)
+		/// ウインドウ系長さをワールド系長さに変換(if: Integer Float)
 		/// </summary>
 		/// <remarks>
 		/// Windows APIを利用してカーソルの座標を求める場合、
@@ -272,7 +272,7 @@ namespace FormatChecker
 			#endregion 引数の検証
 
 			// テキストの高さ
-			double textHeight = itemText.TextSize.HasValue ? (double)itemText.TextSize.Value : ViewStyle.TEXT_DEFAULT_HEIGHT;
+			double textHeight = itemText.TextSize.HasValue ? itemText.TextSize.Value : ViewStyle.TEXT_DEFAULT_HEIGHT;
 
 			#region フォントまたは地物のフォント指定を取得
 
@@ -332,10 +332,10 @@ namespace FormatChecker
 			#endregion フォント情報を取得
 
 			//  オフセットX
-			double offsetX = itemText.OffsetX.HasValue ? (double)itemText.OffsetX.Value : 0.0;
+			double offsetX = itemText.OffsetX.HasValue ? itemText.OffsetX.Value : 0.0;
 
 			//  オフセットY
-			double offsetY = itemText.OffsetY.HasValue ? (double)itemText.OffsetY.Value : 0.0;
+			double offsetY = itemText.OffsetY.HasValue ? itemText.OffsetY.Value : 0.0;
 
 			// ウインドウ長さ指定の場合
 			if (textHeight < 0)
@@ -348,12 +348,12 @@ namespace FormatChecker
 			}
 
 			// 回転角
-			double angle = itemText.Angle.HasValue ? (double)itemText.Angle.Value : 0.0;
+			double angle = itemText.Angle.HasValue ? itemText.Angle.Value : 0.0;
 
 			// テキストの位置指定
-			TEXTBASE tb = (TEXTBASE)((itemText.TextBase.HasValue) ? (int)itemText.TextBase.Value : 1);
+			TEXTBASE tb = itemText.TextBase ?? TEXTBASE.左下;
 
-			// A missing TextBase is treated as value 1.
+			// A missing TextBase is treated as 左下.
 			return ViewMath.CalcTextRect(itemText.Text, tb, textHeight, angle, offsetX, offsetY, itemText.Point);
 		}
 
@@ -361,14 +361,14 @@ namespace FormatChecker
 		/// 文字列図形の矩形を四角形（図郭の枠線上の４点）で求める
 		/// </summary>
 		/// <param name="strText">文字列</param>
-		/// <param name="textPosision">テキストの位置指定</param>
+		/// <param name="textPosition">テキストの位置指定</param>
 		/// <param name="textHeight">出力サイズ(ワールド座標系)</param>
 		/// <param name="angle">回転(ラジアン)</param>
 		/// <param name="offsetX">文字の原点座標からのオフセット(ワールド座標系)</param>
 		/// <param name="offsetY">文字の原点座標からのオフセット(ワールド座標系)</param>
 		/// <param name="pointXY">図形の原点(ワールド座標系)</param>
 		/// <returns>0:左下, 1:左上, 2:右上, 3:右下 の順に格納された矩形の四隅の座標</returns>
-		internal static XY[] CalcTextRect(string strText, TEXTBASE textPosision, double textHeight,
+		internal static XY[] CalcTextRect(string strText, TEXTBASE textPosition, double textHeight,
 																		double angle, double offsetX, double offsetY, XY pointXY)
 		{
 			#region 引数の確認
@@ -394,15 +394,15 @@ namespace FormatChecker
 			double halfHeight = textHeight * 0.5;  // ハーフハイト
 			int nMaxStr = 0;                      // 文字数
 			// "\r\n" is listed first so a CRLF pair splits once rather than leaving an empty line.
-			string[] arr = strText.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
-			int count = arr.Length;
+			string[] lines = strText.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
+			int count = lines.Length;
 
 			// テキストを改行文字で分割して文字数を取得する
 			for (int i = 0; i < count; i++)
 			{
 				// Width is taken from the longest line in DBCS length, so double-byte characters
 				// count double.
-				int size = DrawFigure.GetDBCSLength(arr[i]);
+				int size = DrawFigure.GetDBCSLength(lines[i]);
 
 				if (nMaxStr < size)
 				{
@@ -421,7 +421,7 @@ namespace FormatChecker
 			// make width 12. The default alignment keeps the left edge at the offset.
 			double X1 = offsetX;
 			double X2 = X1 + width;
-			switch (textPosision)
+			switch (textPosition)
 			{
 				default:
 					break;
@@ -447,7 +447,7 @@ namespace FormatChecker
 			// Top alignments shift down by the full height, and middle alignments by half. Here
 			// height is already multiplied by the line count.
 			double Y1 = offsetY;
-			switch (textPosision)
+			switch (textPosition)
 			{
 				case TEXTBASE.中央左:
 				case TEXTBASE.中央:
@@ -564,8 +564,8 @@ namespace FormatChecker
 			double dyWidth2 = ymax - ymin;  // Y範囲再取得
 
 			// 表示範囲の中心点（パンニング前のViewCenterXY）
-			double xPixel = ((xmax + xmin) * 0.5);  // 範囲中心点
-			double yPixel = ((ymax + ymin) * 0.5);  // 範囲中心点
+			double centerX = ((xmax + xmin) * 0.5);  // 範囲中心点
+			double centerY = ((ymax + ymin) * 0.5);  // 範囲中心点
 
 			double dWidth = rectWindow.Width;
 			double dHeight = rectWindow.Height;
@@ -611,10 +611,10 @@ namespace FormatChecker
 			// The result is rebuilt around the centre from the window size, so the scope matches
 			// the window exactly.
 			return new Rect2D(
-				xPixel - ((dWidth / 2) * dXPixels),       // 修正後の左の座標 
-				yPixel - ((dHeight / 2) * dYPixels),      // 修正後の上の座標 
-				xPixel + ((dWidth / 2) * dXPixels),       // 修正後の右の座標 
-				yPixel + ((dHeight / 2) * dYPixels));     // 修正後の下の座標 
+				centerX - ((dWidth / 2) * dXPixels),       // 修正後の左の座標 
+				centerY - ((dHeight / 2) * dYPixels),      // 修正後の上の座標 
+				centerX + ((dWidth / 2) * dXPixels),       // 修正後の右の座標 
+				centerY + ((dHeight / 2) * dYPixels));     // 修正後の下の座標 
 		}
 
 		/// <summary>
@@ -722,12 +722,12 @@ namespace FormatChecker
 			double viewCenterY = (rectScope.MinY + rectScope.MaxY) / 2;  // 範囲中心点
 
 			// ウインドウサイズが変更されたことを踏まえて、もう一度表示領域を再計算する
-			double lengthSx2X = ViewMath.WindowLengthToWorld(rectWindow, rectScope, 1);
+			double worldPerPixelX = ViewMath.WindowLengthToWorld(rectWindow, rectScope, 1);
 			// The old window's pixel size is kept, so resizing shows more or less area without
 			// zooming.
-			double lengthSx2Y = ViewMath.WindowLengthToWorld(rectWindow, rectScope, 1);
-			double viewSizeX = lengthSx2X * rectNewWindow.Width;
-			double viewSizeY = lengthSx2Y * rectNewWindow.Height;
+			double worldPerPixelY = ViewMath.WindowLengthToWorld(rectWindow, rectScope, 1);
+			double viewSizeX = worldPerPixelX * rectNewWindow.Width;
+			double viewSizeY = worldPerPixelY * rectNewWindow.Height;
 
 			// 表示範囲の修正
 			double xmin = viewCenterX - (viewSizeX * 0.5);  // 修正後X範囲(Min)
@@ -899,11 +899,11 @@ namespace FormatChecker
 			// Document or Printer から微妙な誤差を含んだdpi値が求まる
 			// 求めた縮尺は直接ビューサイズに反映される
 			// dpi補正は下記の計算により曖昧な値になるため取り扱いに注意が必要
-			double ppmm = 25.4 / dpi;	                                      // == mmに対しての解度
+			double mmPerPixel = 25.4 / dpi;	                                      // == mmに対しての解度
 
 			// World units per pixel are divided by the millimetres per pixel, times 1000. For
 			// example, world 100, window 960 and 96 DPI give about 393.7.
-			return Math.Abs(worldWidth) / windowWidth * 1000 / ppmm;          // 縮尺比を求める
+			return Math.Abs(worldWidth) / windowWidth * 1000 / mmPerPixel;          // 縮尺比を求める
 		}
 
 		/// <summary>
