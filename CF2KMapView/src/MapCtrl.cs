@@ -1,4 +1,3 @@
-using CLI;
 using System;
 using System.Windows.Forms;
 
